@@ -1,0 +1,30 @@
+/*
+ * Chartboost SDK enums for the reasons a click fails, the kinds of level reported in level
+ * tracking, and how ads treat the status bar.
+ */
+namespace ChartboostSDK
+{
+    public enum CBClickError
+    {
+        UriInvalid = 0,
+        UriUnrecognized = 1,
+        AgeGateFailure = 2,
+        Internal = 3,
+    }
+
+    public enum CBLevelType
+    {
+        HIGHEST_LEVEL_REACHED = 1,
+        CURRENT_AREA = 2,
+        CHARACTER_LEVEL = 3,
+        OTHER_SEQUENTIAL = 4,
+        OTHER_NONSEQUENTIAL = 5,
+    }
+
+    public enum CBStatusBarBehavior
+    {
+        Ignore = 0,
+        RespectButtons = 1,
+        Respect = 2,
+    }
+}

@@ -1,0 +1,23 @@
+/*
+ * Prints the colliding object's tag whenever OnCollisionrEnter is called; Start and Update do
+ * nothing.
+ */
+using UnityEngine;
+
+public class colliderTesting : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	        
+    }
+
+    void OnCollisionrEnter(Collision other)
+    {
+        print("Testing : " + other.collider.tag);
+    }
+	// Update is called once per frame
+	void Update () {
+
+
+	}
+}
