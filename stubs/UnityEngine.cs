@@ -1572,7 +1572,7 @@ namespace UnityEngine
 				bool engine = t.Assembly == typeof(Object).Assembly;
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (f.IsInitOnly || f.IsNotSerialized || (!engine && !f.IsPublic))
+					if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute)) || (!engine && !f.IsPublic))
 						continue;
 					object v = f.GetValue(from);
 					if (v is Object o && map.TryGetValue(o, out Object mapped))

@@ -129,13 +129,13 @@ public class iTween : MonoBehaviour
     }
 
     /// <summary>Reads the start values when the delay has passed, as iTween does, and ends any
-    /// older tween of the same kind on this object.</summary>
+    /// older running tween of the same type and method on this object.</summary>
     private void Begin()
     {
         isRunning = true;
         foreach (iTween other in GetComponents<iTween>())
         {
-            if (other != this && other.isRunning && !other.done && other.type == type)
+            if (other != this && other.isRunning && !other.done && other.type == type && other.method == method)
             {
                 other.done = true;
                 Destroy(other);
