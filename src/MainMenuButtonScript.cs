@@ -28,7 +28,7 @@ public class MainMenuButtonScript : MonoBehaviour,IinAppPurchaseEvents
         RateUsButton.GetComponent<DialogButton>().TouchUp_Click_Event += RateUsButtonUpClickListener;
 
         RemoveAdsButton.GetComponent<DialogButton>().TouchDown_Click_Event += RemoveAdsButtonClickListener;
-        RemoveAdsButton.GetComponent<DialogButton>().TouchDown_Click_Event += RemoveAdsButtonUpClickListener;
+        RemoveAdsButton.GetComponent<DialogButton>().TouchUp_Click_Event += RemoveAdsButtonUpClickListener;
     }
 
     void RemoveAdsButtonClickListener(GameObject Sender)
@@ -114,6 +114,7 @@ public class MainMenuButtonScript : MonoBehaviour,IinAppPurchaseEvents
 
     public void PurchaseSuccessful(string id)
     {
+        PlayerPrefs.SetInt("Ads",1);
         SelteMex.MelrovikAds.removeAllAds();
     }
 }
