@@ -176,6 +176,7 @@ namespace Game.Tests
 			Tap(play);
 			Host.Step();
 			Assert.Equal(1, Application.loadedLevel);
+			Assert.Equal(1, Host.Vibrations);
 			Assert.Empty(Host.Errors);
 		}
 
