@@ -93,6 +93,7 @@ public class GameCompleteScript : MonoBehaviour
 
     public void ShowAds()
     {
+        AlternateAdCall.CallInterstitialAd("LevelSuccess");
     }
 
 }

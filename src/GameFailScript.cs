@@ -42,5 +42,6 @@ public class GameFailScript : MonoBehaviour {
 	}
 	public void ShowAds()
 	{
+		AlternateAdCall.CallInterstitialAd("LevelFail");
 	}
 }
