@@ -13,7 +13,7 @@ public class PlayClick : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if (Input.GetMouseButtonDown (0)) {
-						Application.LoadLevel ("Level Selection Scene");
+						Application.LoadLevel ("LevelSelectionScene");
 				}
 	
 	}
