@@ -60,6 +60,7 @@ public class GameOverDialog
         button_restart = Resources.Load("GUISkins/Game Play/Button_Restart", typeof(GUISkin)) as GUISkin;
         button_mainmenu = Resources.Load("GUISkins/Game Play/Button_Menu", typeof(GUISkin)) as GUISkin;
         button_next = Resources.Load("GUISkins/Game Play/Button_Next", typeof(GUISkin)) as GUISkin;
+        Button_Restart_onpause = Resources.Load("GUISkins/Game Play/Button_Restart_onpause", typeof(GUISkin)) as GUISkin;
        
         
 		leaderBoard = Resources.Load("GUISkins/Game Play/LeaderBoard", typeof(GUISkin)) as GUISkin;
