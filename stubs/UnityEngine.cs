@@ -934,7 +934,8 @@ namespace UnityEngine
 				return Host.Prefab(new GameObject(name));
 			return null;
 		}
-		public static Object Load(string path) { return Load(path, typeof(Object)); }
+		// Untyped, Unity gives whatever asset lies at the path: skins under GUISkins/, prefabs elsewhere.
+		public static Object Load(string path) { return Load(path, path.StartsWith("GUISkins/") ? typeof(GUISkin) : typeof(Object)); }
 		public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
 		internal static Texture2D Blank(string name) { return new Texture2D(128, 128) { name = name }; }
 	}
@@ -1043,10 +1044,15 @@ namespace UnityEngine
 		{
 			Host.drawing.Add(new GUIDraw { kind = kind, rect = position, text = text, texture = image, depth = depth, enabled = enabled });
 		}
-		// A button answers true in the pass where a mouse release falls inside it (GUI space: y down from the top).
+		internal static int clickUsedFrame = -1;
+		// A button answers true in the pass where a mouse release falls inside it (GUI space: y down from the top);
+		// as in Unity, the first button that takes the click uses the event, so an overlapping button drawn later does not.
 		static bool Released(Rect position)
 		{
-			return enabled && Input.GetMouseButtonUp(0) && position.Contains(new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y));
+			if (clickUsedFrame == Time.frameCount || !(enabled && Input.GetMouseButtonUp(0) && position.Contains(new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y))))
+				return false;
+			clickUsedFrame = Time.frameCount;
+			return true;
 		}
 		public static bool Button(Rect position, string text)
 		{
@@ -1124,7 +1130,7 @@ namespace UnityEngine
 			Application.pendingLevel = null;
 			Application.loadedLevel = 0;
 			Application.loadedLevelName = "";
-			GUI.skin = null; GUI.enabled = true; GUI.depth = 0; GUI.color = Color.white;
+			GUI.skin = null; GUI.enabled = true; GUI.depth = 0; GUI.color = Color.white; GUI.clickUsedFrame = -1;
 			screenWidth = 800; screenHeight = 480; vibrations = 0;
 			platform = RuntimePlatform.WindowsEditor;
 			reachability = NetworkReachability.NotReachable;
