@@ -588,9 +588,10 @@ namespace UnityEngine
 				near = Math.Max(near, Math.Min(t1, t2));
 				far = Math.Min(far, Math.Max(t1, t2));
 			}
-			if (near > far || far < 0f)
+			// As in Unity, a ray that starts inside a collider does not hit it.
+			if (near > far || near < 0f)
 				return false;
-			Vector3 point = transform.localToWorldMatrix.MultiplyPoint3x4(o + d * Math.Max(near, 0f));
+			Vector3 point = transform.localToWorldMatrix.MultiplyPoint3x4(o + d * near);
 			float distance = Vector3.Distance(ray.origin, point);
 			if (distance > maxDistance)
 				return false;
