@@ -1,5 +1,5 @@
 /*
- * Prints the colliding object's tag whenever OnCollisionrEnter is called; Start and Update do
+ * Prints the colliding object's tag whenever a collision begins; Start and Update do
  * nothing.
  */
 using UnityEngine;
@@ -11,7 +11,7 @@ public class colliderTesting : MonoBehaviour {
 	        
     }
 
-    void OnCollisionrEnter(Collision other)
+    void OnCollisionEnter(Collision other)
     {
         print("Testing : " + other.collider.tag);
     }
