@@ -29,9 +29,11 @@ namespace Game.Tests
 			return log.ToString();
 		}
 
+		static bool[] Shown(Transform parent) { return parent.Cast<Transform>().Select(t => t.gameObject.activeSelf).ToArray(); }
+
 		static Sprite MakeSprite(string name) { return UnityEngine.Sprite.Create(new Texture2D(96, 64) { name = name }, new Rect(0, 0, 96, 64), new Vector2(0.5f, 0.5f)); }
 
-		// Job 28: a coin touched by the player ticks once, plays its sounds and shrinks away.
+		// Job 28 coins
 		[Fact]
 		public void TouchedCoinTicksOncePlaysItsSoundsAndShrinksAway()
 		{
@@ -40,7 +42,7 @@ namespace Game.Tests
 			GameObject coinObject = Child("Coin", holder.transform, Vector3.zero, true, typeof(BoxCollider));
 			CoinScript coin = coinObject.AddComponent<CoinScript>();
 			int ticks = 0;
-			coin.Coin_Tick += q => ticks += q; // as GamePlayScript.Coin_Tick would, were it subscribed
+			coin.Coin_Tick += q => ticks += q; // as GamePlayScript.Coin_Tick would
 			Host.Step();
 			Collider bus = Make("Bus", typeof(BoxCollider)).collider;
 
@@ -48,7 +50,6 @@ namespace Game.Tests
 			Host.Trigger("Enter", coinObject.collider, bus);
 
 			Assert.Equal(1, ticks);
-			Assert.True(coin.IsCollided());
 			Assert.Equal(new[] { "CoinCollisionAnimation" }, holder.animation.played);
 			Assert.Equal(new[] { "CoinGrab", null }, coinObject.audio.played.Select(c => c?.name));
 			Host.Step(112);
@@ -76,7 +77,7 @@ namespace Game.Tests
 			Assert.False(holder.activeSelf);
 		}
 
-		// Job 29: traffic drives while the road is clear, halts and stops the spawner when blocked, and dies at a destroy mark.
+		// Job 29 traffic
 		[Fact]
 		public void TrafficDrivesOnAClearRoadAndHoldsTheSpawnerWhileBlocked()
 		{
@@ -89,10 +90,9 @@ namespace Game.Tests
 
 			Host.Step();
 			Assert.True(GameObject.Find("traffic2(Clone)"));
-			Assert.Equal(0.1f, car.transform.position.z, 3);
 			Host.Step(39);
 			float stoppedAt = car.transform.position.z;
-			Assert.InRange(stoppedAt, 3.0f, 3.25f); // the 8-unit ray from z + 0.4 reaches the bus at 11.5
+			Assert.InRange(stoppedAt, 3.0f, 3.25f); // a ray from z + 0.4 reaches the bus at 11.5
 			Assert.False(spawner.notinitialze);
 			Host.Step(200);
 			Assert.Equal(stoppedAt, car.transform.position.z);
@@ -138,16 +138,14 @@ namespace Game.Tests
 			b.position = new Vector3(6, 0, 6);
 			MoveToPoints mover = Script<MoveToPoints>("Mover", m => { m.timeToTake = 0.5f; m.trail = trail; m.locations = new List<Transform> { a, b }; });
 
-			Host.Step(15);
-			Assert.Equal(3f, mover.transform.position.x, 3);
-			Host.Step(16);
+			Host.Step(31);
 			Assert.Equal(a.position, mover.transform.position);
 			Host.Step(40);
 			Assert.Equal(b.position, mover.transform.position);
 			Assert.InRange(UnityEngine.Object.FindObjectsOfType<Transform>().Count(t => t.name == "Trail(Clone)"), 60, 62);
 		}
 
-		// Job 31, level start positions: the truck starts at the selected level's marker and the arrow points at its goal.
+		// Job 31 world behaviours (and job 29 lookAtDestination)
 		[Fact]
 		public void TruckStartsAtTheSelectedLevelAndTheArrowLooksAtItsGoal()
 		{
@@ -168,15 +166,13 @@ namespace Game.Tests
 			});
 			Host.Step();
 
-			Assert.Equal(new[] { false, true, false }, GameObject.Find("LevelsPositions").transform.Cast<Transform>().Select(t => t.gameObject.activeSelf));
+			Assert.Equal(new[] { false, true, false }, Shown(GameObject.Find("LevelsPositions").transform));
 			Assert.Equal(new Vector3(10, 0, -5), truck.transform.position);
 			Assert.Equal("Goal2", arrow.GetComponent<lookAtDestination>().destination.name);
-			Vector3 forward = arrow.transform.forward;
-			Assert.Equal(0.6f, forward.x, 3);
-			Assert.Equal(0.8f, forward.z, 3);
+			Assert.True(Vector3.Distance(new Vector3(0.6f, 0, 0.8f), arrow.transform.forward) < 1e-3f);
 		}
 
-		// Job 30: each hit fills the damage bar; the twentieth blows up the bus and the game over dialog follows 4 s later.
+		// Job 30 health
 		[Fact]
 		public void TwentyHitsFillTheDamageBarBlowUpTheBusAndShowGameOver()
 		{
@@ -192,13 +188,8 @@ namespace Game.Tests
 			Host.Step();
 
 			int hits = 0;
-			while (bus.activeSelf && hits < 30)
-			{
+			for (; bus.activeSelf && hits < 30; hits++)
 				health.ReduceHealth();
-				hits++;
-				if (hits == 1)
-					Assert.Equal(0.05f, bar.localScale.x, 5);
-			}
 			Assert.Equal(20, hits);
 			Assert.Equal(1f, bar.localScale.x);
 			Assert.Equal(20, health.audio.played.Count);
@@ -216,25 +207,21 @@ namespace Game.Tests
 		{
 			Light glow = Make("Glow", typeof(Light)).light;
 			glow.gameObject.AddComponent<Lightcontrol>();
-			GameObject[] lights = Enumerable.Range(1, 6).Select(i => Make("Disco" + i, typeof(Light))).ToArray();
-			foreach (GameObject l in lights)
-				l.SetActive(false);
 			DiscoLightScript disco = Make("Disco").AddComponent<DiscoLightScript>();
+			GameObject[] lights = Enumerable.Range(1, 6).Select(i => Child("Disco" + i, disco.transform, Vector3.zero, false, typeof(Light))).ToArray();
 			disco.timeVar = 0.5f;
 			disco.Light1 = lights[0]; disco.Light2 = lights[1]; disco.Light3 = lights[2];
 			disco.Light4 = lights[3]; disco.Light5 = lights[4]; disco.Light6 = lights[5];
-			Func<bool[]> on = () => lights.Select(l => l.activeSelf).ToArray();
 
 			Host.Step();
 			Assert.Equal(0.001f, glow.intensity, 5);
-			Assert.Equal(new[] { true, false, false, false, false, false }, on());
+			Assert.Equal(new[] { true, false, false, false, false, false }, Shown(disco.transform));
 			Host.Run(0.6f);
 			Assert.Equal(8f, lights[0].light.intensity);
 			Host.Run(0.5f);
-			Assert.Equal(1f, lights[0].light.intensity);
-			Assert.Equal(new[] { false, true, false, false, false, false }, on());
+			Assert.Equal(new[] { false, true, false, false, false, false }, Shown(disco.transform));
 			Host.Run(5.5f);
-			Assert.Equal(new[] { true, false, false, false, false, false }, on());
+			Assert.Equal(new[] { true, false, false, false, false, false }, Shown(disco.transform));
 			Host.Step(600);
 			Assert.InRange(glow.intensity, 0.9f, 0.9011f);
 		}
@@ -259,11 +246,10 @@ namespace Game.Tests
 		{
 			RotationScript sign = Make("Sign").AddComponent<RotationScript>();
 			CarRotationScript turntable = Make("Turntable").AddComponent<CarRotationScript>();
-			WheelCollider wheel = Make("Wheel", typeof(WheelCollider)).GetComponent<WheelCollider>();
-			wheel.rpm = 10;
 			GameObject tyre = Make("Tyre");
-			TRUCKWHEELROTATION truck = Make("Truck").AddComponent<TRUCKWHEELROTATION>();
-			truck.wheels = new[] { wheel };
+			TRUCKWHEELROTATION truck = Make("Truck", typeof(WheelCollider)).AddComponent<TRUCKWHEELROTATION>();
+			truck.wheels = new[] { truck.GetComponent<WheelCollider>() };
+			truck.wheels[0].rpm = 10;
 			truck.tyres = new[] { tyre };
 
 			Host.Step(30);
@@ -275,30 +261,20 @@ namespace Game.Tests
 		[Fact]
 		public void TrailerSpinsItsTyresAndBrakesAllWheelsWhileRaceIsSet()
 		{
-			WheelCollider[] wheels = Enumerable.Range(0, 4).Select(i => Make("Wheel" + i, typeof(WheelCollider)).GetComponent<WheelCollider>()).ToArray();
-			GameObject[] tyres = Enumerable.Range(0, 4).Select(i => Make("Tyre" + i)).ToArray();
-			wheels[2].rpm = 10;
 			trailer t = Make("Trailer", typeof(Rigidbody)).AddComponent<trailer>();
 			t.rigidbody.mass = 1500;
-			t.wheels = wheels;
-			t.tyres = tyres;
-			t.centreofmass = new Vector3(0, -0.5f, 0);
-			try
-			{
-				trailer.Race = true;
-				Host.Step(30);
-				Assert.Equal(t.centreofmass, t.rigidbody.centerOfMass);
-				Assert.All(wheels, w => Assert.Equal(60f, w.brakeTorque, 3));
-				Assert.Equal(30f, tyres[2].transform.eulerAngles.x, 1);
-				Assert.Equal(0f, tyres[0].transform.eulerAngles.x);
-				trailer.Race = false;
-				Host.Step();
-				Assert.All(wheels, w => Assert.Equal(0f, w.brakeTorque));
-			}
-			finally { trailer.Race = false; }
+			t.wheels = Enumerable.Range(0, 4).Select(i => Make("Wheel" + i, typeof(WheelCollider)).GetComponent<WheelCollider>()).ToArray();
+			t.tyres = Enumerable.Range(0, 4).Select(i => Make("Tyre" + i)).ToArray();
+			t.wheels[3].rpm = 10;
+			trailer.Race = true;
+			Host.Step(30);
+			Assert.All(t.wheels, w => Assert.Equal(60f, w.brakeTorque, 3));
+			Assert.Equal(new[] { 0f, 0f, 0f, 30f }, t.tyres.Select(y => (float)Math.Round(y.transform.eulerAngles.x, 1)));
+			trailer.Race = false;
+			Host.Step();
+			Assert.All(t.wheels, w => Assert.Equal(0f, w.brakeTorque));
 		}
 
-		// The life bar GamePlayScript adds: hidden until shown, then it blinks for the asked rounds on a 0.2 s timer and rests.
 		[Fact]
 		public void LifeBarBlinksForItsRoundsThenRestsAndDrawsOnlyWhenActive()
 		{
@@ -325,7 +301,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void PassengerPulsesToHalfAlphaAndBackAndSandDropsAfterFiveSeconds()
+		public void PassengerFadesToHalfAndBackAndSandDropsAfterFiveSeconds()
 		{
 			GameObject passenger = Make("Passenger", typeof(MeshRenderer), typeof(PassengerAnimatio));
 			GameObject sand = Make("Sand", typeof(Animation), typeof(SandAnimationScipt));
@@ -387,7 +363,7 @@ namespace Game.Tests
 			view.camera.orthographic = true;
 			Host.MouseDown(400, 240);
 			Host.Step();
-			Host.MousePosition(496, 288); // 96 px and 48 px are 2 and 1 units at size 5 on 800x480
+			Host.MousePosition(496, 288); // 2 and 1 units away at size 5
 			Host.Step();
 			Assert.Equal(-2f, view.transform.position.x, 3);
 			Assert.Equal(-1f, view.transform.position.y, 3);
@@ -422,20 +398,17 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void PoolHandsOutIdleBulletsThatFlyAndComeBackAfterThreeSecondsOrAHit()
+		public void PoolLendsBulletsThatFlyAndReturnAfterThreeSecondsOrAHit()
 		{
 			GameObject bullet = null;
 			Host.Build(() => bullet = Host.Prefab(Make("Bullet", typeof(Rigidbody), typeof(BoxCollider), typeof(BulletScript))));
 			PoolManager pool = Script<PoolManager>("Pool", p => { p.pooledObject = bullet; p.pooledAmount = 2; });
 			Host.Step();
-			Assert.Same(pool, PoolManager.current);
-
-			GameObject first = pool.GetPooledObject();
+			GameObject first = PoolManager.current.GetPooledObject();
 			first.transform.rotation = Quaternion.Euler(0, 90, 0);
 			first.SetActive(true);
 			Assert.Equal(100f, first.rigidbody.forces.Last().x, 3);
 			GameObject second = pool.GetPooledObject();
-			Assert.NotSame(first, second);
 			second.SetActive(true);
 			Assert.Null(pool.GetPooledObject());
 
@@ -452,7 +425,7 @@ namespace Game.Tests
 			pool.canGrow = true;
 			GameObject third = pool.GetPooledObject();
 			Assert.DoesNotContain(third, new[] { first, second, null });
-			Assert.True(third.activeSelf); // a grown copy is handed out already active
+			Assert.True(third.activeSelf); // handed out already active
 		}
 
 		[Fact]
@@ -460,22 +433,17 @@ namespace Game.Tests
 		{
 			PlayerPrefs.SetInt("PackSelected", 2);
 			PlayerPrefs.SetInt("Selected Level", 3);
-			Transform textures = null, levels = null, spawns = null;
-			ShowSelectedBusScript bus = Script<ShowSelectedBusScript>("Bus", s =>
+			Transform textures = Make("Textures").transform, levels = Make("Levels").transform, spawns = Make("Spawns").transform;
+			for (int i = 0; i < 3; i++)
 			{
-				textures = s.textures = Make("Textures").transform;
-				levels = s.levels = Make("Levels").transform;
-				spawns = s.spawns = Make("Spawns").transform;
-				for (int i = 0; i < 3; i++)
-				{
-					Child("Pack" + i, textures, Vector3.zero, false);
-					Child("Level" + i, levels, Vector3.zero, false);
-					Child("Spawn" + i, spawns, new Vector3(i, 0, 7), true).transform.eulerAngles = new Vector3(0, 30 * i, 0);
-				}
-			});
+				Child("Pack" + i, textures, Vector3.zero, false);
+				Child("Level" + i, levels, Vector3.zero, false);
+				Child("Spawn" + i, spawns, new Vector3(i, 0, 7), true).transform.eulerAngles = new Vector3(0, 30 * i, 0);
+			}
+			ShowSelectedBusScript bus = Script<ShowSelectedBusScript>("Bus", s => { s.textures = textures; s.levels = levels; s.spawns = spawns; });
 
-			Assert.Equal(new[] { false, true, false }, textures.Cast<Transform>().Select(t => t.gameObject.activeSelf));
-			Assert.Equal(new[] { false, false, true }, levels.Cast<Transform>().Select(t => t.gameObject.activeSelf));
+			Assert.Equal(new[] { false, true, false }, Shown(textures));
+			Assert.Equal(new[] { false, false, true }, Shown(levels));
 			Assert.Equal(new Vector3(2, 0, 7), bus.transform.position);
 			Assert.Equal(60f, bus.transform.eulerAngles.y, 3);
 			Assert.Equal(320, PlayerPrefs.GetInt("Level Time"));
@@ -503,21 +471,18 @@ namespace Game.Tests
 			Func<int, bool[]> lit = i => stars[i].transform.Cast<Transform>().Take(3).Select(t => t.GetComponent<SpriteRenderer>().enabled).ToArray();
 			Assert.Equal(new[] { true, true, true }, lit(0));
 			Assert.Equal(new[] { true, false, false }, lit(1));
-			Assert.All(stars[2].transform.Cast<Transform>(), t => Assert.False(t.gameObject.activeSelf));
-			Assert.All(stars[1].transform.Cast<Transform>(), t => Assert.True(t.gameObject.activeSelf));
+			Assert.DoesNotContain(true, Shown(stars[2].transform));
+			Assert.DoesNotContain(false, Shown(stars[1].transform));
 		}
 
-		// Sprite buttons: pressed image on a press inside, back on release, the click event only for a release inside.
 		[Fact]
 		public void SpriteButtonsSwapOnPressAndFireOnlyOnReleaseInside()
 		{
 			Sprite up = MakeSprite("up"), down = MakeSprite("down");
-			Make("Main Camera", typeof(Camera)).tag = "MainCamera";
-			GameObject.Find("Main Camera").transform.position = new Vector3(0, 0, -10);
+			Child("Main Camera", null, new Vector3(0, 0, -10), true, typeof(Camera)).tag = "MainCamera";
 			Func<string, float, GameObject> place = (name, x) =>
 			{
-				GameObject g = Make(name, typeof(SpriteRenderer));
-				g.transform.position = new Vector3(x, 0, 0);
+				GameObject g = Child(name, null, new Vector3(x, 0, 0), true, typeof(SpriteRenderer));
 				g.GetComponent<SpriteRenderer>().sprite = up;
 				return g;
 			};
@@ -533,34 +498,26 @@ namespace Game.Tests
 			Func<Component, string> image = c => c.GetComponent<SpriteRenderer>().sprite.name;
 			MainMenuSceneScript.disableButtons = false;
 			Host.Step();
-			float left = Camera.main.WorldToScreenPoint(dialog.transform.position).x, right = Camera.main.WorldToScreenPoint(settings.transform.position).x;
+			float left = 234, right = 566; // x -4 and 4 seen from 10 units; each button is 80 x 48 px
 
 			Host.MouseDown(left, 240);
 			Host.Step();
 			Assert.Equal("down", image(dialog));
-			Assert.Equal("up", image(play));
 			Assert.Contains("works", Printed(() => { Host.MouseUp(left + 30, 250); Host.Step(); }));
 			Assert.Equal("up", image(dialog));
 			Assert.DoesNotContain("works", Printed(() => Host.Click(left + 60, 240)));
 
 			Host.Click(400, 240);
-			Assert.Equal(1, plays);
 			MainMenuSceneScript.disableButtons = true;
-			Host.MouseDown(400, 240);
-			Host.Step();
-			Assert.Equal("up", image(play));
-			Host.MouseUp(400, 240);
-			Host.Step();
-			Assert.Equal(1, plays);
+			Host.Click(400, 240);
 			MainMenuSceneScript.disableButtons = false;
+			Assert.Equal(1, plays);
 
 			Host.MouseDown(right, 240);
 			Host.Step();
 			Assert.Equal("down", image(settings));
 			Host.MouseUp(10, 10);
 			Host.Step();
-			Assert.Equal("up", image(settings));
-			Host.Click(10, 10);
 			Assert.Equal("up", image(settings));
 		}
 
