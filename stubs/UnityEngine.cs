@@ -70,8 +70,12 @@ namespace UnityEngine
 		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 		public static Object[] FindObjectsOfType(Type type)
 		{
-			return Engine.LiveObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components)
+			Object[] found = Engine.LiveObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components)
 				.Where(c => type.IsInstanceOfType(c) && !c.destroyed && (!(c is Behaviour b) || b.enabled)).Cast<Object>().ToArray();
+			// Unity's array has the asked element type, so scripts may cast it (e.g. to AudioListener[]).
+			Object[] typed = (Object[])Array.CreateInstance(type, found.Length);
+			Array.Copy(found, typed, found.Length);
+			return typed;
 		}
 		public static T[] FindObjectsOfType<T>() where T : Object { return FindObjectsOfType(typeof(T)).Cast<T>().ToArray(); }
 	}
