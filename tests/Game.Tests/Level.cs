@@ -20,7 +20,8 @@ namespace Game.Tests
 		public static GameObject GameOverDialogue, Mainmenu, Next, Restart, Cashshow, Timeshow;
 		public static Camera HudCamera, MainCamera;
 		public static GameObject Gas, Break, Gearlevel, Horn, CameraButton;
-		/// <summary>boat1..boat4 at 0..3 (tag "Boats"), each with Rigidbody, AudioSource, CarController, Rotation.</summary>
+		/// <summary>boat1..boat4 at 0..3 (tag "Boats"), each with Rigidbody, AudioSource, CarController, Rotation;
+		/// only boat1's CarController and Rotation are enabled.</summary>
 		public static GameObject[] Boats;
 		/// <summary>Per boat: the four wheel objects with WheelColliders, 0/1 front (steered), 2/3 rear.</summary>
 		public static WheelCollider[][] Wheels;
@@ -29,6 +30,13 @@ namespace Game.Tests
 		/// PackSelected defaults to 1, as the bus pack click sets it before any level.</summary>
 		public static void Load(int n, Action extra = null)
 		{
+			// A new run: the game's statics start from their initial values (a scene reload keeps them).
+			GamePlayScript.GamePaused = GamePlayScript.isGamePaused = GamePlayScript.isGameOver = GamePlayScript.isCrashed = false;
+			GamePlayScript.life = 5;
+			Rotation.stopsteer = true;
+			ObjScript.isGameStart = false;
+			AlternateAdCall.MainMenu = AlternateAdCall.LevelSelection = AlternateAdCall.Gameplay = AlternateAdCall.Pause = true;
+			AlternateAdCall.LevelSuccess = AlternateAdCall.LevelFail = AlternateAdCall.AdFail = true;
 			Host.Scene("Level" + n, () => { Fill(); extra?.Invoke(); });
 			if (!PlayerPrefs.HasKey("PackSelected"))
 				PlayerPrefs.SetInt("PackSelected", 1);
@@ -113,7 +121,10 @@ namespace Game.Tests
 				car.hornButton = Horn;
 				car.hornSound = Resources.Load<AudioClip>("Sounds/horn");
 				car.crashsound = Resources.Load<AudioClip>("Sounds/crash");
-				boat.AddComponent<Rotation>().hcamera = HudCamera;
+				Rotation rotation = boat.AddComponent<Rotation>();
+				rotation.hcamera = HudCamera;
+				// Only boat1 drives from the start; the scripts enable the others' controls when they take over.
+				car.enabled = rotation.enabled = b == 0;
 				Boats[b] = boat;
 			}
 			main.AddComponent<SmoothFollow>().target = Boats[0].transform;
