@@ -345,6 +345,8 @@ public class CarController : MonoBehaviour
 	/// </summary>
 	public void isGameStarted(bool temp){
 		isGameStart = temp;
+		StartTheCar = temp;
+		EngineStart = !temp;
 	}
 
 	void Awake(){

@@ -1238,7 +1238,7 @@ public class GamePlayScript : MonoBehaviour {
         if (UnityEngine.Application.loadedLevelName == "Level3" || UnityEngine.Application.loadedLevelName == "Level4" || UnityEngine.Application.loadedLevelName == "Level5"
             || UnityEngine.Application.loadedLevelName == "Level6" || UnityEngine.Application.loadedLevelName == "Level9" || UnityEngine.Application.loadedLevelName == "Level10")
         {
-            if (ObjScript.isGameStart && gameTimer.GetElapsedTime() <= ((Level_WorstTime[level - 5] * 4) ) && !isGameOver)
+            if (ObjScript.isGameStart && gameTimer.GetElapsedTime() <= ((Level_WorstTime[level - 4] * 4) ) && !isGameOver)
             {
 
                 GameObject.Find("NewTimeText").GetComponent<Text>().text = toMinuteSeconds(gameTimer_);

@@ -1047,10 +1047,15 @@ namespace UnityEngine
 		{
 			Host.drawing.Add(new GUIDraw { kind = kind, rect = position, text = text, texture = image, depth = depth, enabled = enabled });
 		}
+		internal static int usedAt = -1;
 		// A button answers true in the pass where a mouse release falls inside it (GUI space: y down from the top).
+		// The first button that takes the click uses it, as Unity's IMGUI uses the event: overlapping ones stay false.
 		static bool Released(Rect position)
 		{
-			return enabled && Input.GetMouseButtonUp(0) && position.Contains(new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y));
+			if (!enabled || !Input.GetMouseButtonUp(0) || usedAt == Time.frameCount || !position.Contains(new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y)))
+				return false;
+			usedAt = Time.frameCount;
+			return true;
 		}
 		public static bool Button(Rect position, string text)
 		{
@@ -1128,7 +1133,7 @@ namespace UnityEngine
 			Application.pendingLevel = null;
 			Application.loadedLevel = 0;
 			Application.loadedLevelName = "";
-			GUI.skin = null; GUI.enabled = true; GUI.depth = 0; GUI.color = Color.white;
+			GUI.skin = null; GUI.enabled = true; GUI.depth = 0; GUI.color = Color.white; GUI.usedAt = -1;
 			screenWidth = 800; screenHeight = 480; vibrations = 0;
 			platform = RuntimePlatform.WindowsEditor;
 			reachability = NetworkReachability.NotReachable;

@@ -132,7 +132,9 @@ namespace Game.Tests
 			Label = new GameObject("Label", typeof(GUITexture));
 			Label.transform.position = new Vector3(-1f, 0.8f, 0f);
 			NewTimeText = new GameObject("NewTimeText", typeof(Text));
+			// Stands in for the kept UnityAds object of the menus, which receives ShowUnityVideo.
 			UnityAds = new GameObject("UnityAds");
+			UnityAds.AddComponent<UnityAdsSample>();
 			Loading = new GameObject("Loading");
 			Loading.SetActive(false);
 			CameraMovement = new GameObject("CameraMovement");
