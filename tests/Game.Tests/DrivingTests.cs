@@ -20,7 +20,7 @@ namespace Game.Tests
 		static void Press(GameObject hud) { Vector3 p = Level.OnScreen(hud); Host.MouseDown(p.x, p.y); Host.Step(); }
 		static void Release(GameObject hud) { Vector3 p = Level.OnScreen(hud); Host.MouseUp(p.x, p.y); Host.Step(); }
 		// Clicks a point in GUI space (y down from the top).
-		static void ClickGui(float x, float y) { Host.Click(x, Screen.height - y); }
+		static void ClickGui(float x, float y) { Host.Click(x, Screen.height - y); Host.Step(); }
 		static bool Shown(string texture) { return Host.Drawn.Any(d => d.texture != null && d.texture.name == texture); }
 
 		static void PauseButton()
@@ -260,6 +260,219 @@ namespace Game.Tests
 			Assert.False(timer.Toggle());
 			timer.Increment(1000);
 			Assert.Equal(0, timer.GetElapsedTime());
+		}
+
+		[Fact]
+		public void PauseButtonStopsCarAndTimeUntilResume()
+		{
+			Drive();
+			PauseButton();
+			Assert.True(Shown("Dialog_Pause"));
+			Assert.Equal(0f, Time.timeScale);
+			Assert.Contains("Pause", SelteMex.MelrovikAds.Interstitials);
+			Assert.False(Level.MainCamera.GetComponent<AudioListener>().enabled);
+			string hud = HudTime;
+			Press(Level.Gas);
+			Host.Step(30);
+			Assert.Equal(0f, Wheels[2].motorTorque);
+			Assert.Equal(900f, Wheels[0].brakeTorque);
+			Assert.Equal(hud, HudTime);
+			Release(Level.Gas);
+
+			ClickGui(345, 350);
+			Assert.False(Shown("Dialog_Pause"));
+			Assert.Equal(1f, Time.timeScale);
+			Press(Level.Gas);
+			Assert.Equal(7.8f, Wheels[2].motorTorque, 3);
+		}
+
+		[Fact]
+		public void EscapeThenRestartAsksFirstAndNoGoesBackToPause()
+		{
+			Drive();
+			GamePlayScript first = Level.Game;
+			Host.PressKey(KeyCode.Escape);
+			Assert.True(Shown("Dialog_Pause"));
+			ClickGui(345, 300);
+			Assert.True(Shown("Dialog_Restart"));
+			Assert.False(Shown("Dialog_Pause"));
+			ClickGui(480, 400);
+			Assert.True(Shown("Dialog_Pause"));
+			Assert.False(Shown("Dialog_Restart"));
+			ClickGui(345, 300);
+			ClickGui(320, 400);
+			Assert.Equal(new[] { "Level2", "Level2" }, Host.LoadedScenes);
+			Assert.NotSame(first, Level.Game);
+		}
+
+		[Theory]
+		[InlineData(0, 1)]
+		[InlineData(-1, -1)]
+		public void MainMenuAsksFirstThenLeavesWithTheRateUsCounterRaised(int rateUs, int after)
+		{
+			PlayerPrefs.SetInt("rateus", rateUs);
+			Drive();
+			PauseButton();
+			ClickGui(345, 200);
+			Assert.True(Shown("Dialog_Exit"));
+			ClickGui(480, 385);
+			Assert.True(Shown("Dialog_Pause"));
+			Assert.Equal("Level2", Application.loadedLevelName);
+			ClickGui(345, 200);
+			ClickGui(320, 385);
+			Assert.Equal("MainMenu", Application.loadedLevelName);
+			Assert.Equal(after, PlayerPrefs.GetInt("rateus"));
+			Assert.Equal(2, PlayerPrefs.GetInt("ad_flag"));
+		}
+
+		[Fact]
+		public void ViewButtonsPutTheCameraInTheCabAndBackToFollowing()
+		{
+			Drive();
+			SmoothFollow follow = Level.MainCamera.GetComponent<SmoothFollow>();
+			Transform cam = Level.MainCamera.transform;
+			Level.Boats[0].transform.eulerAngles = new Vector3(0f, 30f, 0f);
+			Level.Game.MyCameraButtonClicked();
+			Host.Step();
+			Assert.False(follow.enabled);
+			Assert.Equal(Level.InsideCamera.transform.position, cam.position);
+			Assert.Equal(30f, cam.eulerAngles.y, 2);
+			Level.Game.MyCameraButtonClicked();
+			Assert.True(follow.enabled);
+
+			Level.Game.Base.transform.localEulerAngles = new Vector3(0f, 20f, 0f);
+			Level.Game.InsideViewSwitchOn();
+			Host.Step();
+			Assert.False(follow.enabled);
+			Assert.Equal(50f, cam.eulerAngles.y, 2);
+			Level.Game.CameraChange();
+			Assert.True(follow.enabled);
+			Host.Step();
+			Vector3 away = cam.position - Level.Boats[0].transform.position;
+			Assert.Equal(10f, new Vector2(away.x, away.z).magnitude, 2);
+
+			Host.PressKey(KeyCode.Escape);
+			Level.Game.MyCameraButtonClicked();
+			Assert.True(follow.enabled);
+		}
+
+		[Fact]
+		public void SmoothFollowFollowsTheVehicleItIsHandedAndStopsOnMessage()
+		{
+			Drive();
+			GameObject cam = Level.MainCamera.gameObject;
+			string[] switches = { "CameraSwitch1", "CameraSwitch", "CameraSwitchBoat3", "CameraSwitchBoat4" };
+			for (int b = 0; b < 4; b++)
+			{
+				cam.SendMessage(switches[b]);
+				Host.Step();
+				Assert.Equal(new Vector3(20f * b, 5f, -10f), cam.transform.position);
+			}
+			foreach (string off in new[] { "DisableSF", "DisableSmoothFollow" })
+				foreach (string on in new[] { "EnableSF", "EnableSmoothFollow" })
+				{
+					cam.SendMessage(off);
+					Level.Boats[3].transform.position += Vector3.right;
+					Host.Step();
+					Assert.NotEqual(Level.Boats[3].transform.position.x, cam.transform.position.x);
+					cam.SendMessage(on);
+					Host.Step();
+					Assert.Equal(Level.Boats[3].transform.position.x, cam.transform.position.x, 3);
+				}
+		}
+
+		[Fact]
+		public void CameraSwitchAndCameraChangeButtonsSwapTheViews()
+		{
+			Camera inside = null, outside = null;
+			GameObject button = null, dash = null, truck = null, driver = null;
+			Host.Build(() =>
+			{
+				Camera hud = Make("hcamera", typeof(Camera)).GetComponent<Camera>();
+				hud.orthographic = true;
+				button = Make("CamSwitch", typeof(BoxCollider));
+				button.transform.position = new Vector3(0f, 0f, 5f);
+				inside = Make("Inside", typeof(Camera)).GetComponent<Camera>();
+				outside = Make("Outside", typeof(Camera), typeof(SmoothFollow)).GetComponent<Camera>();
+				CameraSwitch swap = Make("Switch").AddComponent<CameraSwitch>();
+				swap.hcamera = hud;
+				swap.camSwitch = button;
+				swap.insidecamera = inside;
+				swap.outsidecamera = outside;
+				truck = Make("Truck");
+				driver = Make("DriverPos");
+				driver.transform.SetParent(truck.transform, false);
+				driver.transform.localPosition = new Vector3(0.5f, 2f, 1f);
+				dash = Make("Dashboard");
+				dash.SetActive(false);
+			});
+			Host.Click(400, 240);
+			Assert.True(outside.gameObject.activeSelf && !inside.gameObject.activeSelf);
+			Host.Click(400, 240);
+			Assert.True(inside.gameObject.activeSelf && !outside.gameObject.activeSelf);
+
+			outside.gameObject.SetActive(true);
+			CameraChangeBtn change = Script<CameraChangeBtn>("CameraChange", c => { c.DashBoardimage = dash; c.MainCam = outside.gameObject; c.Truck = truck; });
+			change.change();
+			Assert.True(dash.activeSelf);
+			Assert.Same(truck.transform, outside.transform.parent);
+			Assert.Equal(driver.transform.position, outside.transform.position);
+			Assert.False(outside.GetComponent<SmoothFollow>().enabled);
+			change.change();
+			Assert.False(dash.activeSelf);
+			Assert.Null(outside.transform.parent);
+			Assert.True(outside.GetComponent<SmoothFollow>().enabled);
+		}
+
+		[Theory]
+		[InlineData(2, true)]
+		[InlineData(4, false)]
+		public void IntroCameraHidesTheControlsFliesToTheHelpPointThenHandsOver(int level, bool controlsBack)
+		{
+			GameObject intro = null, gp = null;
+			Level.Load(level, () =>
+			{
+				gp = Make("GP");
+				gp.SetActive(false);
+				GameObject help = Make("HelpPos");
+				help.transform.position = new Vector3(0f, 0f, 20f);
+				CameraMoveScript move = Make("IntroCamera").AddComponent<CameraMoveScript>();
+				intro = move.gameObject;
+				move.Gas = Level.Gas;
+				move.Brake = Level.Break;
+				move.Gear = Level.Gearlevel;
+				move.CameraButton = Level.CameraButton;
+				move.GP = gp;
+				move.Car1 = Level.Boats[0];
+				move.HelpPos = help;
+			});
+			Host.Run(1f);
+			Rotation wheel = Level.Boats[0].GetComponent<Rotation>();
+			Assert.False(Level.Gas.activeSelf || Level.Break.activeSelf || Level.Gearlevel.activeSelf || Level.CameraButton.activeSelf);
+			Assert.Null(wheel.texture_steering);
+			Assert.InRange(intro.transform.position.z, 4f, 5f);
+			Host.Run(2.1f);
+			Assert.True(gp.activeSelf);
+			Assert.False(intro.activeSelf);
+			Assert.Equal(controlsBack, Level.Gas.activeSelf && Level.Break.activeSelf && Level.Gearlevel.activeSelf && Level.CameraButton.activeSelf);
+			Assert.Equal(controlsBack, wheel.texture_steering != null);
+		}
+
+		[Fact]
+		public void MapCameraRollsWithTheBusAndThePivotTurnsToFixedAngles()
+		{
+			MapCameraScript map = Script<MapCameraScript>("MapCamera", m => { m.bus = Make("Bus").transform; m.transform.localEulerAngles = new Vector3(60f, 0f, 0f); });
+			map.bus.localEulerAngles = new Vector3(0f, 40f, 0f);
+			Host.Step();
+			Assert.Equal(40f, map.transform.localEulerAngles.z, 2);
+			Assert.Equal(60f, map.transform.localEulerAngles.x, 2);
+			Pivotrotate pivot = Script<Pivotrotate>("Pivot", null);
+			pivot.SetcameraFlag();
+			Assert.Equal(180f, pivot.transform.localEulerAngles.y, 2);
+			pivot.SetCameraSlightRight();
+			Assert.Equal(195f, pivot.transform.localEulerAngles.y, 2);
+			pivot.SetCameraFlagfront();
+			Assert.Equal(0f, pivot.transform.localEulerAngles.y, 2);
 		}
 	}
 }
