@@ -843,6 +843,7 @@ public class GamePlayScript : MonoBehaviour {
 		Play_ButtonClickSound();
 		restartDialog.Hide();
 		pauseDialog.Show();
+		Time.timeScale = 0;
 	}
 
     private void Button_MainMenu_OnClick()
@@ -925,6 +926,7 @@ public class GamePlayScript : MonoBehaviour {
 		Play_ButtonClickSound();
 		exitDialog.Hide();
 		pauseDialog.Show();
+		Time.timeScale = 0;
 	}
 	
 	private void PauseGame()

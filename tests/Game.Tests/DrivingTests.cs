@@ -298,6 +298,7 @@ namespace Game.Tests
 			Assert.False(Shown("Dialog_Pause"));
 			ClickGui(480, 400);
 			Assert.True(Shown("Dialog_Pause"));
+			Assert.Equal(0f, Time.timeScale);
 			Assert.False(Shown("Dialog_Restart"));
 			ClickGui(345, 300);
 			ClickGui(320, 400);
@@ -317,6 +318,7 @@ namespace Game.Tests
 			Assert.True(Shown("Dialog_Exit"));
 			ClickGui(480, 385);
 			Assert.True(Shown("Dialog_Pause"));
+			Assert.Equal(0f, Time.timeScale);
 			Assert.Equal("Level2", Application.loadedLevelName);
 			ClickGui(345, 200);
 			ClickGui(320, 385);
