@@ -85,6 +85,23 @@ namespace Game.Tests
 			Assert.Contains(Level.Car(1).hornSound, Level.Boats[0].GetComponent<AudioSource>().played);
 		}
 
+		[Fact]
+		public void OnAndroidTouchesWorkThePedalsAndLiftingEveryFingerClearsThem()
+		{
+			Host.Platform = RuntimePlatform.Android;
+			Drive();
+			Vector2 gas = Level.OnScreen(Level.Gas);
+			Host.SetTouches(new Touch { position = gas, phase = TouchPhase.Began });
+			Host.Step();
+			Assert.Equal(7.8f, Wheels[3].motorTorque, 3);
+			Host.SetTouches(new Touch { position = gas, phase = TouchPhase.Stationary });
+			Host.Step(50);
+			Assert.Equal(7.8f, Wheels[3].motorTorque, 3);
+			Host.SetTouches();
+			Host.Step();
+			Assert.Equal(0f, Wheels[3].motorTorque);
+		}
+
 		[Theory]
 		[InlineData(0, 0f)]
 		[InlineData(1, 7.8f)]

@@ -110,8 +110,6 @@ namespace Game.Tests
 				}
 				CarController car = boat.AddComponent<CarController>();
 				car.wheels = wheels;
-				car.frontwheels = new[] { wheels[0], wheels[1] };
-				car.rearwheels = new[] { wheels[2], wheels[3] };
 				car.frdisks = new Transform[2];
 				car.tyre = new Transform[4];
 				car.gas = Gas;
