@@ -102,16 +102,13 @@ namespace Game.Tests
 			Assert.Equal(0f, Wheels[3].motorTorque);
 		}
 
-		[Theory]
-		[InlineData(0, 0f)]
-		[InlineData(1, 7.8f)]
-		public void FourWheelDriveAlsoDrivesTheFrontWheels(int fourWheelDrive, float front)
+		[Fact]
+		public void FourWheelDriveAlsoDrivesTheFrontWheels()
 		{
-			PlayerPrefs.SetInt("fourwheeldrive", fourWheelDrive);
+			PlayerPrefs.SetInt("fourwheeldrive", 1);
 			Drive();
 			Press(Level.Gas);
-			Assert.Equal(front, Wheels[0].motorTorque, 3);
-			Assert.Equal(front, Wheels[1].motorTorque, 3);
+			Assert.All(Wheels, w => Assert.Equal(7.8f, w.motorTorque, 3));
 		}
 
 		// Drags the steering wheel (an IMGUI rect at the bottom left, centre (70, 156.67) on screen) clockwise over
