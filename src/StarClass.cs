@@ -6,7 +6,6 @@ public class StarClass : MonoBehaviour {
 	public static int timeOfMissionCompleted = 0;
 
 	public static void starMethod(){
-		timeOfMissionCompleted = 0;
 		
 		print ("Robin : " + Application.loadedLevelName + " Time : "+ timeOfMissionCompleted);
 		if(Application.loadedLevelName == "Level1"){
