@@ -1018,7 +1018,7 @@ public class GamePlayScript : MonoBehaviour {
         Handheld.Vibrate();
 
         int constant_ = (UnityEngine.Application.loadedLevel - 3) * 100;
-        float timer = ((Level_WorstTime[UnityEngine.Application.loadedLevel - 4] - timeForStar) / 60f) * (100);
+        float timer = ((4 * Level_WorstTime[UnityEngine.Application.loadedLevel - 4] - timeForStar) / 60f) * (100);
         int carCash = PlayerPrefs.GetInt("carscore");
         int[] hearts = new int[] { 25, 50, 100, 100, 100, 100 };
         if (UnityEngine.Application.loadedLevel - 4 <=4)
