@@ -524,6 +524,7 @@ public class GamePlayScript : MonoBehaviour {
     private void Start()
     {
         TalvonorGameover = false;
+        ResetGame();
         PlayerPrefs.SetInt("ChartBoastPart", 1);
         StartCoroutine(StartCameraHelp());
         PlayerPrefs.SetInt("mode", 1);
@@ -1007,7 +1008,6 @@ public class GamePlayScript : MonoBehaviour {
 
     public void SetGameOverWithCrash(int val)
     {
-        ((CarController)FindObjectOfType(typeof(CarController))).carIdle_audio = null;
         
         Rotation.stopsteer = false;
         GameOverDialogue.SetActive(true);

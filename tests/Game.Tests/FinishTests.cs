@@ -191,5 +191,174 @@ namespace Game.Tests
 			Assert.Equal(0, PlayerPrefs.GetInt("box_level4"));
 			Assert.Equal(0, PlayerPrefs.GetInt("coins"));
 		}
-	}
+	
+		[Fact]
+		public void TerrainOnACollider2PartCrashesTheLevelAndTheCrashDialogFollowsThreeSecondsLater()
+		{
+			PlayerPrefs.SetInt("cash", 1000);
+			Load(1);
+			Host.Run(5f);
+			Host.Collide("Stay", C(part), C(terrain), Vector3.zero);
+
+			Assert.True(GamePlayScript.isGameOver && GamePlayScript.isCrashed);
+			Assert.Equal(0, GamePlayScript.life);
+			Assert.Contains(Level.LevelFail.GetComponent<AudioSource>().played, c => true);
+			Assert.False(Level.Car(1).carIdle_audio.isPlaying);
+			Assert.NotSame(Level.Game.crashed, Level.GameOverDialogue.GetComponent<SpriteRenderer>().sprite);
+			Assert.False(Level.Restart.activeSelf);
+			Host.Run(2.9f);
+			Assert.False(Level.Restart.activeSelf);
+			Assert.Null(Level.MainCamera.GetComponent<SmoothFollow>());
+			Host.Run(0.2f);
+
+			Assert.Same(Level.Game.crashed, Level.GameOverDialogue.GetComponent<SpriteRenderer>().sprite);
+			Assert.True(Level.GameOverDialogue.activeSelf && Level.Mainmenu.activeSelf && Level.Restart.activeSelf);
+			Assert.False(Level.Next.activeSelf);
+			Assert.EndsWith(" sec", Shown(Level.Timeshow));
+			Assert.Equal(1000, PlayerPrefs.GetInt("cash"));
+			Assert.Equal(0, PlayerPrefs.GetInt("cash_level0"));
+			Assert.Equal(0, PlayerPrefs.GetInt("levels"));
+			Assert.Equal(0, PlayerPrefs.GetInt("Level1Stars"));
+			Assert.Empty(Host.Errors);
+		}
+
+		[Fact]
+		public void OnlyTerrainOnACollider2PartWhileTheLevelRunsCrashes()
+		{
+			Load(1);
+			Host.Run(5f);
+			Host.Collide("Stay", C(body), C(terrain), Vector3.zero);
+			Host.Collide("Stay", C(part), C(wall), Vector3.zero);
+			Host.Run(0.5f);
+			Assert.False(GamePlayScript.isGameOver || GamePlayScript.isCrashed);
+
+			FinishAt(20f);
+			Host.Collide("Stay", C(part), C(terrain), Vector3.zero);
+			Host.Run(3.5f);
+			Assert.False(GamePlayScript.isCrashed);
+			Assert.Same(Level.Game.Completed, Level.GameOverDialogue.GetComponent<SpriteRenderer>().sprite);
+		}
+
+		[Fact]
+		public void AfterACrashTheRestartedLevelCanStillBeFinishedByParking()
+		{
+			Load(1);
+			Host.Run(1f);
+			Host.Collide("Stay", C(part), C(terrain), Vector3.zero);
+			Host.Run(3.5f);
+			Host.Click(Level.OnScreen(Level.Restart).x, Level.OnScreen(Level.Restart).y);
+			Host.Step();
+			Assert.Equal(0f, Time.timeSinceLevelLoad, 1);
+
+			Level.Boats[0].GetComponent<Detection>().TruckDone = true;
+			parking.transform.position = new Vector3(0f, -1f, 0f);
+			Host.Run(6f);
+			Assert.Same(Level.Game.Completed, Level.GameOverDialogue.GetComponent<SpriteRenderer>().sprite);
+			Assert.Equal(2, PlayerPrefs.GetInt("levels"));
+		}
+
+		[Fact]
+		public void AHitOnAColliderPartFinesFiveHundredAndTheBadgeGrowsAndHides()
+		{
+			PlayerPrefs.SetInt("cash", 1200);
+			Load(1);
+			Host.Run(5f);
+			Host.Collide("Enter", C(body), C(wall), Vector3.zero);
+
+			Assert.Equal(700, PlayerPrefs.GetInt("cash"));
+			Assert.True(Level.DeductionMoney.activeSelf);
+			Assert.Contains(Level.GamePlay.GetComponent<AudioSource>().played, c => c.name == "crash");
+			Host.Run(0.5f);
+			Assert.Equal(0.4f, Level.DeductionMoney.transform.localScale.x, 2);
+			Assert.True(Level.DeductionMoney.activeSelf);
+			Host.Run(0.55f);
+			Assert.Equal(0.6f, Level.DeductionMoney.transform.localScale.x, 2);
+			Assert.False(Level.DeductionMoney.activeSelf);
+			Assert.Empty(Host.Errors);
+		}
+
+		[Fact]
+		public void NoFineAtFiveHundredOrLessOnTerrainOffColliderPartsOrOnceParked()
+		{
+			PlayerPrefs.SetInt("cash", 501);
+			Load(1);
+			Host.Run(1f);
+			Host.Collide("Enter", C(body), C(terrain), Vector3.zero);
+			Host.Collide("Enter", C(part), C(wall), Vector3.zero);
+			Assert.Equal(501, PlayerPrefs.GetInt("cash"));
+			Assert.False(Level.DeductionMoney.activeSelf);
+			Host.Collide("Enter", C(body), C(wall), Vector3.zero);
+			Assert.Equal(1, PlayerPrefs.GetInt("cash"));
+
+			PlayerPrefs.SetInt("cash", 500);
+			Host.Collide("Enter", C(body), C(wall), Vector3.zero);
+			Assert.Equal(500, PlayerPrefs.GetInt("cash"));
+
+			PlayerPrefs.SetInt("cash", 5000);
+			FinishAt(20f);
+			int rewarded = PlayerPrefs.GetInt("cash");
+			Host.Collide("Enter", C(body), C(wall), Vector3.zero);
+			Assert.Equal(rewarded, PlayerPrefs.GetInt("cash"));
+		}
+
+		[Fact]
+		public void StandingOnParkingWithTheTruckDoneFillsTheBarAndCompletesTheLevel()
+		{
+			Load(1);
+			Host.Run(1f);
+			Level.Boats[0].GetComponent<Detection>().TruckDone = true;
+			parking.transform.position = new Vector3(0f, -1f, 0f);
+			Host.Run(4f);
+			Assert.False(GamePlayScript.isGameOver);
+			Assert.Contains(Host.Drawn, d => d.texture != null && d.texture.name == "loading2");
+			Host.Run(1f);
+
+			Assert.True(GamePlayScript.isGameOver);
+			Assert.Same(Level.Game.Completed, Level.GameOverDialogue.GetComponent<SpriteRenderer>().sprite);
+			Assert.Equal(2, PlayerPrefs.GetInt("levels"));
+			Assert.DoesNotContain(Host.Drawn, d => d.texture != null && d.texture.name == "loading2");
+			Assert.Empty(Host.Errors);
+		}
+
+		[Fact]
+		public void TheParkingBarNeedsTheTruckDoneAndStartsOverWhenTheCarLeaves()
+		{
+			Load(1);
+			Host.Run(1f);
+			parking.transform.position = new Vector3(0f, -1f, 0f);
+			Host.Run(6f);
+			Assert.False(GamePlayScript.isGameOver);
+			Assert.DoesNotContain(Host.Drawn, d => d.texture != null && d.texture.name == "loading2");
+
+			Level.Boats[0].GetComponent<Detection>().TruckDone = true;
+			Host.Run(3f);
+			parking.transform.position = new Vector3(-100f, -1f, 0f);
+			Host.Step();
+			parking.transform.position = new Vector3(0f, -1f, 0f);
+			Host.Run(3f);
+			Assert.False(GamePlayScript.isGameOver);
+			Host.Run(2f);
+			Assert.True(GamePlayScript.isGameOver);
+		}
+
+		[Fact]
+		public void TheGameOverTriggerCompletesTheLevelTwoSecondsLaterAndOtherTriggersDoNot()
+		{
+			Load(1);
+			Host.Run(1f);
+			Host.Trigger("Enter", C(body), C(wall));
+			Host.Run(3f);
+			Assert.False(GamePlayScript.isGameOver);
+
+			Host.Trigger("Enter", C(body), C(parkingZone));
+			Host.Run(1.9f);
+			Assert.False(GamePlayScript.isGameOver);
+			Assert.False(Parking.Isparked);
+			Host.Run(0.2f);
+			Assert.True(Parking.Isparked);
+			Assert.True(GamePlayScript.isGameOver);
+			Assert.Same(Level.Game.Completed, Level.GameOverDialogue.GetComponent<SpriteRenderer>().sprite);
+			Assert.Equal(2, PlayerPrefs.GetInt("levels"));
+		}
+}
 }
