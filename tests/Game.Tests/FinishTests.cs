@@ -193,6 +193,16 @@ namespace Game.Tests
 		}
 	
 		[Fact]
+		public void TheLastLevelsDialogHasNoNextButton()
+		{
+			Load(20);
+			FinishAt(30f);
+			Assert.Same(Level.Game.Completed, Level.GameOverDialogue.GetComponent<SpriteRenderer>().sprite);
+			Assert.True(Level.Mainmenu.activeSelf && Level.Restart.activeSelf);
+			Assert.False(Level.Next.activeSelf);
+		}
+
+		[Fact]
 		public void TerrainOnACollider2PartCrashesTheLevelAndTheCrashDialogFollowsThreeSecondsLater()
 		{
 			PlayerPrefs.SetInt("cash", 1000);
