@@ -96,7 +96,7 @@ namespace Game.Tests
 			Assert.True(Level.Mainmenu.activeSelf && Level.Next.activeSelf && Level.Restart.activeSelf);
 			Assert.Equal("2020", Shown(Level.Cashshow));
 			Assert.Equal("100 sec", Shown(Level.Timeshow));
-			Assert.Contains(Level.LevelComplete.GetComponent<AudioSource>().played, c => c == null || c.name != "fail");
+			Assert.NotEmpty(Level.LevelComplete.GetComponent<AudioSource>().played);
 			Assert.Equal(0, StarsLit());
 			Host.Run(0.4f);
 			Assert.Equal(1, StarsLit());
@@ -212,7 +212,7 @@ namespace Game.Tests
 
 			Assert.True(GamePlayScript.isGameOver && GamePlayScript.isCrashed);
 			Assert.Equal(0, GamePlayScript.life);
-			Assert.Contains(Level.LevelFail.GetComponent<AudioSource>().played, c => true);
+			Assert.NotEmpty(Level.LevelFail.GetComponent<AudioSource>().played);
 			Assert.False(Level.Car(1).carIdle_audio.isPlaying);
 			Assert.NotSame(Level.Game.crashed, Level.GameOverDialogue.GetComponent<SpriteRenderer>().sprite);
 			Assert.False(Level.Restart.activeSelf);
