@@ -524,6 +524,7 @@ public class GamePlayScript : MonoBehaviour {
     private void Start()
     {
         TalvonorGameover = false;
+        ResetGame();
         PlayerPrefs.SetInt("ChartBoastPart", 1);
         StartCoroutine(StartCameraHelp());
         PlayerPrefs.SetInt("mode", 1);
@@ -1009,7 +1010,6 @@ public class GamePlayScript : MonoBehaviour {
 
     public void SetGameOverWithCrash(int val)
     {
-        ((CarController)FindObjectOfType(typeof(CarController))).carIdle_audio = null;
         
         Rotation.stopsteer = false;
         GameOverDialogue.SetActive(true);
@@ -1020,7 +1020,7 @@ public class GamePlayScript : MonoBehaviour {
         Handheld.Vibrate();
 
         int constant_ = (UnityEngine.Application.loadedLevel - 3) * 100;
-        float timer = ((Level_WorstTime[UnityEngine.Application.loadedLevel - 4] - timeForStar) / 60f) * (100);
+        float timer = ((4 * Level_WorstTime[UnityEngine.Application.loadedLevel - 4] - timeForStar) / 60f) * (100);
         int carCash = PlayerPrefs.GetInt("carscore");
         int[] hearts = new int[] { 25, 50, 100, 100, 100, 100 };
         if (UnityEngine.Application.loadedLevel - 4 <=4)
