@@ -1,0 +1,329 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	public class StageTests : Play
+	{
+		GamePlayScript play;
+		SmoothFollow follow;
+		Camera hud;
+		SwitchCarScript dig, dock2;
+		SandPickScript pick;
+		TruckLiftControls lift;
+		RoadObjectiveScript road;
+		GameObject boat1, boat2, boat3, boat4, excavator, bucket, checkBox, baseObj, sand, buckSand, truckBed, tsand, tipper, pointer, truckPointer, parkingPointer;
+		GameObject leftBase, rightBase, upBeam, downBeam, up2, down2, gas, race, upLift, downLift, patch1;
+		GameObject lane1, lane2, roller1, roller2, green1, green2, greenC, parking, finalPatch;
+		GameObject[] lines;
+
+		static GameObject Child(GameObject parent, string name, params Type[] types)
+		{
+			GameObject g = new GameObject(name, types);
+			g.transform.parent = parent.transform;
+			return g;
+		}
+
+		GameObject Button(string name, float x)
+		{
+			GameObject b = Make(name, typeof(SpriteRenderer), typeof(BoxCollider));
+			b.transform.position = new Vector3(1000f + x, 0f, 0f);
+			DialogButton button = b.AddComponent<DialogButton>();
+			button.cam = hud;
+			button.MultiresPosition = button.MultiresScale = false;
+			b.SetActive(false);
+			return b;
+		}
+
+		GameObject Boat(string name)
+		{
+			GameObject b = Make(name, typeof(Rigidbody), typeof(BoxCollider), typeof(CarController), typeof(Rotation), typeof(Detection));
+			b.tag = "Boats";
+			b.GetComponent<CarController>().enabled = b.GetComponent<Rotation>().enabled = false;
+			return b;
+		}
+
+		// A road lane: ten hidden pieces named Gray1..Gray10, each with the given script.
+		static GameObject Lane(string name, Type script, bool active)
+		{
+			GameObject lane = Make(name);
+			for (int i = 1; i <= 10; i++)
+				Child(lane, "Gray" + i, typeof(MeshRenderer), typeof(BoxCollider), script).GetComponent<MeshRenderer>().enabled = false;
+			lane.SetActive(active);
+			return lane;
+		}
+
+		void FillLevel()
+		{
+			GamePlayScript.GamePaused = GamePlayScript.isGamePaused = GamePlayScript.isGameOver = GamePlayScript.isCrashed = false;
+			GameObject mc = Make("Main Camera", typeof(Camera), typeof(SmoothFollow));
+			mc.tag = "MainCamera";
+			follow = mc.GetComponent<SmoothFollow>();
+			GameObject h = Make("hcamera", typeof(Camera));
+			h.tag = "HUDCamera";
+			h.transform.position = new Vector3(1000f, 0f, -10f);
+			hud = h.GetComponent<Camera>();
+			hud.orthographic = true;
+
+			boat1 = Boat("boat1");
+			excavator = Child(boat1, "Body", typeof(BoxCollider));
+			excavator.tag = "Excavator";
+			baseObj = Child(boat1, "Base");
+			bucket = Child(baseObj, "Bucket", typeof(BoxCollider));
+			bucket.tag = "Bucket";
+			Child(baseObj, "MainBeam");
+			Child(baseObj, "SmallBeam");
+			boat2 = Boat("boat2");
+			boat2.transform.position = new Vector3(40f, 0f, 0f);
+			tipper = Child(boat2, "tipper", typeof(Animation));
+			boat3 = Boat("boat3");
+			boat4 = Boat("boat4");
+			GameObject dummy = Make("DummyEx");
+			dummy.SetActive(false);
+			Make("SandPos").transform.position = new Vector3(5f, 1f, 5f);
+			Make("TruckPos").transform.position = new Vector3(30f, 1f, 0f);
+
+			GameObject g = Make("GamePlay");
+			g.tag = "GamePlay";
+			play = g.AddComponent<GamePlayScript>();
+			play.enabled = false;
+			play.MainCamera = mc.GetComponent<Camera>();
+			play.InsideCamera = Make("InsideCamera");
+			play.Car1 = boat1;
+			play.Car2 = boat2;
+			play.DummyEx = dummy;
+			play.selectedCar = boat1;
+			play.loading = Make("loading");
+
+			leftBase = Button("LeftBase", -6f);
+			rightBase = Button("RightBase", -3f);
+			upBeam = Button("UpBeam", 3f);
+			downBeam = Button("DownBeam", 6f);
+			up2 = Make("Up2");
+			down2 = Make("Down2");
+			gas = Make("Gas");
+			race = Make("Race");
+			upLift = Make("UpLift");
+			downLift = Make("DownLift");
+			pointer = Make("Pointer");
+			truckPointer = Make("TruckPointer");
+			parkingPointer = Make("ParkingPointer");
+			parkingPointer.SetActive(false);
+			green1 = Make("Green1");
+			GameObject character = Make("Character", typeof(Animation));
+			GameObject gear = Make("Gear"), brake = Make("Brake"), baseSound = Make("BaseSound"), beamSound = Make("BeamSound");
+
+			sand = Make("Sand", typeof(BoxCollider), typeof(Animation));
+			buckSand = Child(bucket, "BuckSand");
+			buckSand.SetActive(false);
+			checkBox = Make("CheckBox", typeof(BoxCollider));
+			truckBed = Child(boat2, "TruckBed", typeof(BoxCollider));
+			tsand = Child(boat2, "TSand", typeof(Animation));
+			Make("DustP", typeof(MeshRenderer));
+
+			Host.Build(() =>
+			{
+				pick = sand.AddComponent<SandPickScript>();
+				pick.GP = g;
+				pick.Sand = sand;
+				pick.BuckSand = buckSand;
+				checkBox.AddComponent<CheckBoxScript>().Sand = sand;
+				foreach (string name in new[] { "SwitchCar", "SwitchCar2" })
+				{
+					SwitchCarScript s = Make(name, typeof(BoxCollider)).AddComponent<SwitchCarScript>();
+					s.GP = g; s.MC = mc; s.Car1 = boat1; s.Car2 = boat2; s.Sand = sand; s.Character = character;
+					s.Pointer = pointer; s.BaseSound = baseSound; s.BeamSound = beamSound;
+					s.LeftBase = leftBase; s.RightBase = rightBase; s.UpBeam = upBeam; s.DownBeam = downBeam; s.Up2 = up2; s.Down2 = down2;
+					s.Gas = gas; s.gear = gear; s.Brake = brake; s.Green1 = green1;
+					if (name == "SwitchCar") dig = s; else dock2 = s;
+				}
+				pick.SWCS = dig.gameObject;
+				TruckSandScript t = truckBed.AddComponent<TruckSandScript>();
+				t.Sand = sand; t.BuckSand = buckSand; t.CarSwitch = dig.gameObject; t.Pointer = truckPointer; t.ParkingPointer = parkingPointer;
+				t.Car1 = boat1; t.Car2 = boat2;
+				t.MainBeam = t.SmallBeam = t.Bucket = baseObj;
+
+				lift = Make("LiftControls").AddComponent<TruckLiftControls>();
+				lift.Truck = tipper; lift.UpLiftButton = upLift; lift.DownLiftButton = downLift;
+				lift.Race = race; lift.Break = brake; lift.Gear = gear;
+				GameObject road1 = Make("Road1", typeof(Animation));
+				patch1 = Child(road1, "Patch1", typeof(BoxCollider), typeof(OnRoadPatchHit));
+			});
+			upLift.SetActive(false);
+			downLift.SetActive(false);
+
+			lane1 = Lane("Lane1SmallGray", typeof(SandDrop), true);
+			lane2 = Lane("Lane2SmallGray", typeof(SandDrop), false);
+			roller1 = Lane("Lane1RollerGray", typeof(RollerScript), false);
+			roller2 = Lane("Lane2RollerGray", typeof(RS2), false);
+			foreach (SandDrop d in lane1.GetComponentsInChildren<SandDrop>().Concat(lane2.GetComponentsInChildren<SandDrop>(true)))
+			{
+				d.boat2Tipper = tipper;
+				d.Dust = GameObject.Find("DustP");
+			}
+			foreach (GameObject lane in new[] { roller1, roller2 })
+				foreach (MonoBehaviour m in lane.GetComponentsInChildren<MonoBehaviour>(true))
+				{
+					m.GetType().GetField("Lane1SmallGray").SetValue(m, lane1);
+					m.GetType().GetField("Lane2SmallGray").SetValue(m, lane2);
+				}
+			lines = new GameObject[3];
+			for (int i = 0; i < 3; i++)
+			{
+				lines[i] = Make("WL" + (i + 1), typeof(MeshRenderer), typeof(BoxCollider), typeof(WhiteLineScript));
+				lines[i].GetComponent<MeshRenderer>().enabled = false;
+				lines[i].SetActive(false);
+			}
+			green2 = Make("Green2"); greenC = Make("GreenC"); parking = Make("ParkingArea"); finalPatch = Make("RoadPatchFinal");
+			green2.SetActive(false); greenC.SetActive(false); parking.SetActive(false); finalPatch.SetActive(false);
+			Host.Build(() =>
+			{
+				road = Make("RoadObjective").AddComponent<RoadObjectiveScript>();
+				road.GP = g; road.Car2 = boat2; road.Car3 = boat3; road.Car4 = boat4;
+				road.Green1 = green1; road.Green2 = green2; road.GreenC = greenC; road.ParkingArea = parking; road.RoadPatchFinal = finalPatch;
+				road.WL1 = lines[0]; road.WL2 = lines[1]; road.WL3 = lines[2];
+				road.Lane1SmallGray = lane1; road.Lane2SmallGray = lane2; road.Lane1RollerGray = roller1; road.Lane2RollerGray = roller2;
+				foreach (var (prefix, lane) in new[] { ("L1G", lane1), ("L2G", lane2), ("R1G", roller1), ("R2G", roller2) })
+					for (int i = 1; i <= 10; i++)
+						typeof(RoadObjectiveScript).GetField(prefix + i).SetValue(road, lane.transform.Find("Gray" + i).gameObject);
+			});
+		}
+
+		void Load()
+		{
+			Host.Scene("Level6", FillLevel);
+			Host.Load("Level6");
+			Host.Step(2);
+		}
+
+		static void Touch(GameObject a, GameObject b) { Host.Trigger("Enter", a.GetComponent<Collider>(), b.GetComponent<Collider>()); }
+
+		void Press(GameObject button, int frames)
+		{
+			Vector3 p = hud.WorldToScreenPoint(button.transform.position);
+			Host.MouseDown(p.x, p.y);
+			Host.Step(frames);
+			Host.MouseUp(p.x, p.y);
+			Host.Step();
+		}
+
+		void Drive(GameObject vehicle, GameObject lane)
+		{
+			foreach (Transform piece in lane.transform)
+				Touch(vehicle, piece.gameObject);
+			Host.Step();
+		}
+
+		// The excavator docks at the sand, lifts the bucket out of the check box, lowers it into the sand and is sent off.
+		void Dig()
+		{
+			Touch(excavator, dig.gameObject);
+			Host.Step();
+			Press(leftBase, 30);
+			Press(upBeam, 1);
+			Host.Run(2f);
+			Host.Trigger("Exit", bucket.GetComponent<Collider>(), checkBox.GetComponent<Collider>());
+			Press(downBeam, 1);
+			Touch(bucket, sand);
+			Host.Run(3.2f);
+		}
+
+		[Fact]
+		public void ExcavatorDocksAtTheSandDigsWithTheButtonsAndDocksAgainAtTheTruck()
+		{
+			Load();
+			Touch(excavator, dig.gameObject);
+			Host.Step();
+			Assert.True(play.isDocked);
+			Assert.Equal(new Vector3(5f, 1f, 5f), boat1.transform.position);
+			Assert.True(boat1.rigidbody.isKinematic);
+			Assert.True(leftBase.activeSelf && rightBase.activeSelf && up2.activeSelf && down2.activeSelf);
+			Assert.False(gas.activeSelf || pointer.activeSelf || upBeam.activeSelf);
+			Assert.Null(boat1.GetComponent<Rotation>().texture_steering);
+
+			Press(leftBase, 30);
+			Assert.InRange(baseObj.transform.localEulerAngles.y, 340f, 359f);
+			Assert.False(dig.isRotateLeft);
+			Assert.True(upBeam.activeSelf);
+			Assert.False(up2.activeSelf);
+
+			Press(upBeam, 1);
+			Assert.False(upBeam.activeSelf);
+			Assert.True(up2.activeSelf);
+			Host.Run(2f);
+			Assert.True(downBeam.activeSelf);
+			Host.Trigger("Exit", bucket.GetComponent<Collider>(), checkBox.GetComponent<Collider>());
+			Press(downBeam, 1);
+			Touch(bucket, sand);
+			Assert.Equal(new[] { "down3" }, sand.animation.played);
+			Assert.True(buckSand.activeSelf);
+
+			Host.Run(2.1f);
+			Assert.True(pick.SandPickDone);
+			Assert.Equal(1, Host.Vibrations);
+			Assert.False(leftBase.activeSelf || upBeam.activeSelf || downBeam.activeSelf);
+			Host.Run(1.1f);
+			Assert.False(play.isDocked);
+			Assert.False(boat1.rigidbody.isKinematic);
+			Assert.True(gas.activeSelf && truckPointer.activeSelf);
+			Assert.NotNull(boat1.GetComponent<Rotation>().texture_steering);
+			Assert.Same(boat1.transform, follow.target);
+			Assert.Equal(Vector3.zero, baseObj.transform.localEulerAngles);
+
+			Touch(excavator, dock2.gameObject);
+			Host.Step();
+			Assert.True(play.isDocked);
+			Assert.Equal(new Vector3(30f, 1f, 0f), boat1.transform.position);
+			Assert.True(leftBase.activeSelf && rightBase.activeSelf);
+		}
+	
+		[Fact]
+		public void FullBucketFillsTheTruckWhichLiftsOnThePatchAndFillsBothLanesForTheRoller()
+		{
+			Load();
+			Dig();
+			Touch(excavator, dock2.gameObject);
+			Host.Step();
+			Touch(bucket, truckBed);
+			Assert.True(tsand.activeSelf);
+			Assert.Equal(new[] { "down1" }, tsand.animation.played);
+			Assert.False(buckSand.activeSelf || truckPointer.activeSelf);
+			Assert.True(boat1.GetComponent<Detection>().TruckDone && boat2.GetComponent<Detection>().TruckDone);
+			Assert.True(parkingPointer.activeSelf);
+
+			Host.Run(2.1f);
+			Assert.False(boat1.activeSelf);
+			Assert.Same(boat2, play.selectedCar);
+			Assert.Equal("boat2", PlayerPrefs.GetString("selected_car"));
+			Assert.Same(boat2.transform, follow.target);
+			Assert.True(boat2.GetComponent<CarController>().enabled && boat2.GetComponent<Rotation>().enabled);
+			Assert.False(leftBase.activeSelf || rightBase.activeSelf);
+
+			Touch(boat2, patch1);
+			Assert.True(upLift.activeSelf && downLift.activeSelf);
+			Assert.False(race.activeSelf || boat2.GetComponent<Rotation>().enabled);
+			Assert.True(boat2.rigidbody.isKinematic);
+			lift.UpLiftButtonClicked();
+			Host.Step();
+			Assert.Equal(new[] { "Up" }, tipper.animation.played);
+			Assert.Equal(new[] { "FullRoadAnim" }, patch1.transform.parent.animation.played);
+			Assert.True(race.activeSelf && boat2.GetComponent<Rotation>().enabled);
+			Assert.False(upLift.activeSelf || boat2.rigidbody.isKinematic);
+
+			Drive(boat2, lane1);
+			Assert.True(lane2.activeSelf && green2.activeSelf);
+			Assert.False(green1.activeSelf);
+			Drive(boat2, lane2);
+			Assert.True(green1.activeSelf && roller1.activeSelf);
+			Assert.False(green2.activeSelf);
+			Host.Run(2.1f);
+			Assert.False(boat2.activeSelf);
+			Assert.Equal("boat3", PlayerPrefs.GetString("selected_car"));
+			Assert.Same(boat3, play.selectedCar);
+			Assert.Same(boat3.transform, follow.target);
+			Assert.Empty(Host.Errors.Where(e => !e.Contains("CarController.Start")));
+		}
+	}
+}
