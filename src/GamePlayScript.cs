@@ -467,7 +467,7 @@ public class GamePlayScript : MonoBehaviour {
             Car1.GetComponent<CarController>().enabled = false;
             Car2.GetComponent<Rotation>().enabled = false;
             Car2.GetComponent<CarController>().enabled = false;
-            MainCamera.SendMessage("CameraSwitchBoat3");
+            MainCamera.SendMessage("CameraSwitchBoat4");
 
         }
         else if (PlayerPrefs.GetString("selected_car").Equals("boat3"))

@@ -325,5 +325,43 @@ namespace Game.Tests
 			Assert.Same(boat3.transform, follow.target);
 			Assert.Empty(Host.Errors.Where(e => !e.Contains("CarController.Start")));
 		}
+	
+		[Fact]
+		public void RollerThenPainterFinishTheRoadAndThePainterIsHandedToTheParking()
+		{
+			Load();
+			Dig();
+			Touch(excavator, dock2.gameObject);
+			Touch(bucket, truckBed);
+			Host.Run(2.1f);
+			Drive(boat2, lane1);
+			Drive(boat2, lane2);
+			Host.Run(2.1f);
+
+			Drive(boat3, roller1);
+			Assert.All(lane1.GetComponentsInChildren<MeshRenderer>(), r => Assert.False(r.enabled));
+			Assert.True(roller2.activeSelf && green2.activeSelf);
+			Drive(boat3, roller2);
+			Assert.All(lines, l => Assert.True(l.activeSelf));
+			Assert.False(lane1.activeSelf || lane2.activeSelf || green2.activeSelf);
+			Host.Run(2.1f);
+			Assert.False(boat3.activeSelf);
+			Assert.True(greenC.activeSelf);
+			Assert.Equal("boat4", PlayerPrefs.GetString("selected_car"));
+			Assert.Same(boat4, play.selectedCar);
+			Assert.Same(boat4.transform, follow.target);
+
+			foreach (GameObject line in lines)
+				Touch(boat4, line);
+			Host.Step();
+			Assert.False(greenC.activeSelf);
+			Assert.True(parking.activeSelf);
+			Host.Run(3.1f);
+			Assert.True(finalPatch.activeSelf);
+			Assert.False(roller1.activeSelf || roller2.activeSelf || lines[0].activeSelf);
+			Touch(boat4, Make("Parking", typeof(BoxCollider)));
+			Assert.True(boat4.GetComponent<Detection>().startDetection);
+			Assert.Empty(Host.Errors.Where(e => !e.Contains("CarController.Start")));
+		}
 	}
 }
