@@ -29,19 +29,11 @@ namespace Game.Tests
 		GameObject Button(string name, float x)
 		{
 			GameObject b = Make(name, typeof(SpriteRenderer), typeof(BoxCollider));
-			b.transform.position = new Vector3(1000f + x, 0f, 0f);
+			b.transform.position = new Vector3(x, 100f, 10f);
 			DialogButton button = b.AddComponent<DialogButton>();
 			button.cam = hud;
 			button.MultiresPosition = button.MultiresScale = false;
 			b.SetActive(false);
-			return b;
-		}
-
-		GameObject Boat(string name)
-		{
-			GameObject b = Make(name, typeof(Rigidbody), typeof(BoxCollider), typeof(CarController), typeof(Rotation), typeof(Detection));
-			b.tag = "Boats";
-			b.GetComponent<CarController>().enabled = b.GetComponent<Rotation>().enabled = false;
 			return b;
 		}
 
@@ -57,45 +49,26 @@ namespace Game.Tests
 
 		void FillLevel()
 		{
-			GamePlayScript.GamePaused = GamePlayScript.isGamePaused = GamePlayScript.isGameOver = GamePlayScript.isCrashed = false;
-			GameObject mc = Make("Main Camera", typeof(Camera), typeof(SmoothFollow));
-			mc.tag = "MainCamera";
-			follow = mc.GetComponent<SmoothFollow>();
-			GameObject h = Make("hcamera", typeof(Camera));
-			h.tag = "HUDCamera";
-			h.transform.position = new Vector3(1000f, 0f, -10f);
-			hud = h.GetComponent<Camera>();
-			hud.orthographic = true;
-
-			boat1 = Boat("boat1");
+			follow = Level.MainCamera.GetComponent<SmoothFollow>();
+			hud = Level.HudCamera;
+			play = Level.Game;
+			GameObject g = Level.GamePlay;
+			foreach (GameObject boat in Level.Boats)
+			{
+				boat.AddComponent<BoxCollider>();
+				boat.AddComponent<Detection>();
+			}
+			boat1 = Level.Boats[0]; boat2 = Level.Boats[1]; boat3 = Level.Boats[2]; boat4 = Level.Boats[3];
 			excavator = Child(boat1, "Body", typeof(BoxCollider));
 			excavator.tag = "Excavator";
-			baseObj = Child(boat1, "Base");
+			baseObj = boat1.transform.Find("Base").gameObject;
 			bucket = Child(baseObj, "Bucket", typeof(BoxCollider));
 			bucket.tag = "Bucket";
 			Child(baseObj, "MainBeam");
 			Child(baseObj, "SmallBeam");
-			boat2 = Boat("boat2");
-			boat2.transform.position = new Vector3(40f, 0f, 0f);
 			tipper = Child(boat2, "tipper", typeof(Animation));
-			boat3 = Boat("boat3");
-			boat4 = Boat("boat4");
-			GameObject dummy = Make("DummyEx");
-			dummy.SetActive(false);
 			Make("SandPos").transform.position = new Vector3(5f, 1f, 5f);
 			Make("TruckPos").transform.position = new Vector3(30f, 1f, 0f);
-
-			GameObject g = Make("GamePlay");
-			g.tag = "GamePlay";
-			play = g.AddComponent<GamePlayScript>();
-			play.enabled = false;
-			play.MainCamera = mc.GetComponent<Camera>();
-			play.InsideCamera = Make("InsideCamera");
-			play.Car1 = boat1;
-			play.Car2 = boat2;
-			play.DummyEx = dummy;
-			play.selectedCar = boat1;
-			play.loading = Make("loading");
 
 			leftBase = Button("LeftBase", -6f);
 			rightBase = Button("RightBase", -3f);
@@ -103,8 +76,7 @@ namespace Game.Tests
 			downBeam = Button("DownBeam", 6f);
 			up2 = Make("Up2");
 			down2 = Make("Down2");
-			gas = Make("Gas");
-			race = Make("Race");
+			gas = race = Level.Gas;
 			upLift = Make("UpLift");
 			downLift = Make("DownLift");
 			pointer = Make("Pointer");
@@ -113,7 +85,7 @@ namespace Game.Tests
 			parkingPointer.SetActive(false);
 			green1 = Make("Green1");
 			GameObject character = Make("Character", typeof(Animation));
-			GameObject gear = Make("Gear"), brake = Make("Brake"), baseSound = Make("BaseSound"), beamSound = Make("BeamSound");
+			GameObject gear = Level.Gearlevel, brake = Level.Break, baseSound = Make("BaseSound"), beamSound = Make("BeamSound");
 
 			sand = Make("Sand", typeof(BoxCollider), typeof(Animation));
 			buckSand = Child(bucket, "BuckSand");
@@ -133,7 +105,7 @@ namespace Game.Tests
 				foreach (string name in new[] { "SwitchCar", "SwitchCar2" })
 				{
 					SwitchCarScript s = Make(name, typeof(BoxCollider)).AddComponent<SwitchCarScript>();
-					s.GP = g; s.MC = mc; s.Car1 = boat1; s.Car2 = boat2; s.Sand = sand; s.Character = character;
+					s.GP = g; s.MC = Level.MainCamera.gameObject; s.Car1 = boat1; s.Car2 = boat2; s.Sand = sand; s.Character = character;
 					s.Pointer = pointer; s.BaseSound = baseSound; s.BeamSound = beamSound;
 					s.LeftBase = leftBase; s.RightBase = rightBase; s.UpBeam = upBeam; s.DownBeam = downBeam; s.Up2 = up2; s.Down2 = down2;
 					s.Gas = gas; s.gear = gear; s.Brake = brake; s.Green1 = green1;
@@ -193,8 +165,7 @@ namespace Game.Tests
 
 		void Load()
 		{
-			Host.Scene("Level6", FillLevel);
-			Host.Load("Level6");
+			Level.Load(6, FillLevel);
 			Host.Step(2);
 		}
 
@@ -323,7 +294,7 @@ namespace Game.Tests
 			Assert.Equal("boat3", PlayerPrefs.GetString("selected_car"));
 			Assert.Same(boat3, play.selectedCar);
 			Assert.Same(boat3.transform, follow.target);
-			Assert.Empty(Host.Errors.Where(e => !e.Contains("CarController.Start")));
+			Assert.DoesNotContain(Host.Errors, e => !e.Contains("CarController.Start"));
 		}
 	
 		[Fact]
@@ -361,7 +332,7 @@ namespace Game.Tests
 			Assert.False(roller1.activeSelf || roller2.activeSelf || lines[0].activeSelf);
 			Touch(boat4, Make("Parking", typeof(BoxCollider)));
 			Assert.True(boat4.GetComponent<Detection>().startDetection);
-			Assert.Empty(Host.Errors.Where(e => !e.Contains("CarController.Start")));
+			Assert.DoesNotContain(Host.Errors, e => !e.Contains("CarController.Start"));
 		}
 	}
 }
