@@ -24,7 +24,7 @@ public class TipperScript : MonoBehaviour
         yield return new WaitForSeconds(5);
         print("Up animation PLAY");
 				if (packSelected != 3) {
-					Tipper = Tipper.transform.GetChild (packSelected).transform.gameObject;
+					Tipper = Tipper.transform.GetChild (packSelected - 1).transform.gameObject;
 				}
         Tipper.animation.Play("Up");
         yield return new WaitForSeconds(Tipper.animation["Up"].length);

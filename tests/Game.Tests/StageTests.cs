@@ -163,9 +163,9 @@ namespace Game.Tests
 			});
 		}
 
-		void Load()
+		void Load(int level = 6)
 		{
-			Level.Load(6, FillLevel);
+			Level.Load(level, FillLevel);
 			Host.Step(2);
 		}
 
@@ -333,6 +333,59 @@ namespace Game.Tests
 			Touch(boat4, Make("Parking", typeof(BoxCollider)));
 			Assert.True(boat4.GetComponent<Detection>().startDetection);
 			Assert.DoesNotContain(Host.Errors, e => !e.Contains("CarController.Start"));
+		}
+	
+		[Fact]
+		public void DiggingWaitsForTheDockTheLiftOutOfTheCheckBoxAndAFullBucket()
+		{
+			Load();
+			Touch(bucket, sand);
+			Touch(excavator, dock2.gameObject);
+			Host.Step();
+			Assert.False(play.isDocked || leftBase.activeSelf);
+			Touch(excavator, dig.gameObject);
+			Touch(bucket, sand);
+			Touch(bucket, truckBed);
+			Assert.Empty(sand.animation.played);
+			Assert.False(buckSand.activeSelf || tsand.activeSelf);
+			Press(rightBase, 30);
+			Assert.False(upBeam.activeSelf);
+		}
+
+		[Fact]
+		public void InLevelOneTheFilledTruckEndsTheLevelInsteadOfTakingOver()
+		{
+			Load(1);
+			Dig();
+			Touch(excavator, dock2.gameObject);
+			Touch(bucket, truckBed);
+			Host.Run(2.9f);
+			Assert.False(Level.GameOverDialogue.activeSelf);
+			Host.Run(0.2f);
+			Assert.True(Level.GameOverDialogue.activeSelf);
+			Assert.True(boat1.activeSelf);
+			Assert.Equal("boat1", PlayerPrefs.GetString("selected_car"));
+		}
+
+		[Theory]
+		[InlineData(1, 0)]
+		[InlineData(2, 1)]
+		[InlineData(3, -1)]
+		public void TipperRaisesThePacksTipperAfterFiveSecondsAndLowersItAfterTheClip(int pack, int child)
+		{
+			PlayerPrefs.SetInt("PackSelected", pack);
+			GameObject body = Make("Tipper", typeof(Animation));
+			Child(body, "T1", typeof(Animation));
+			Child(body, "T2", typeof(Animation));
+			Script<TipperScript>("Truck", t => t.Tipper = body);
+			Animation clip = (child < 0 ? body.transform : body.transform.GetChild(child)).animation;
+			clip["Up"].length = 2f;
+			Host.Run(4.9f);
+			Assert.Empty(clip.played);
+			Host.Run(0.2f);
+			Assert.Equal(new[] { "Up" }, clip.played);
+			Host.Run(2f);
+			Assert.Equal(new[] { "Up", "Down" }, clip.played);
 		}
 	}
 }
