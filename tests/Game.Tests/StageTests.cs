@@ -201,6 +201,14 @@ namespace Game.Tests
 			Host.Run(3.2f);
 		}
 
+		void ToTruck()
+		{
+			Dig();
+			Touch(excavator, dock2.gameObject);
+			Touch(bucket, truckBed);
+			Host.Run(2.1f);
+		}
+
 		[Fact]
 		public void ExcavatorDocksAtTheSandDigsWithTheButtonsAndDocksAgainAtTheTruck()
 		{
@@ -301,10 +309,7 @@ namespace Game.Tests
 		public void RollerThenPainterFinishTheRoadAndThePainterIsHandedToTheParking()
 		{
 			Load();
-			Dig();
-			Touch(excavator, dock2.gameObject);
-			Touch(bucket, truckBed);
-			Host.Run(2.1f);
+			ToTruck();
 			Drive(boat2, lane1);
 			Drive(boat2, lane2);
 			Host.Run(2.1f);
@@ -386,6 +391,89 @@ namespace Game.Tests
 			Assert.Equal(new[] { "Up" }, clip.played);
 			Host.Run(2f);
 			Assert.Equal(new[] { "Up", "Down" }, clip.played);
+		}
+	
+		GameObject Patch(string name, GameObject pile)
+		{
+			GameObject patch = Child(Make("Road" + name, typeof(Animation)), name, typeof(BoxCollider));
+			Host.Build(() => patch.AddComponent<OnRoadPatchHit>().sand = pile);
+			return patch;
+		}
+
+		[Fact]
+		public void OnLevelFourPatch2FillsOnlyAfterTheLastPatchAndEveryContactShrinksTheSandPile()
+		{
+			Load(4);
+			GameObject pile = Make("Pile");
+			GameObject patch2 = Patch("Patch2", pile), last = Patch("LastPatch", pile);
+			GameObject[] others = Enumerable.Range(3, 11).Select(i => Patch("Patch" + i * 10, pile)).ToArray();
+			Touch(boat2, patch1);
+			lift.UpLiftButtonClicked();
+			Host.Step();
+			Touch(boat2, patch2);
+			lift.UpLiftButtonClicked();
+			Host.Step();
+			Assert.Empty(patch2.transform.parent.animation.played);
+			Assert.True(upLift.activeSelf);
+			lift.DownLiftButtonClicked();
+			Assert.Equal(new[] { "Up", "Up", "Down", "Up" }, tipper.animation.played);
+			Assert.Equal(-0.5f, tipper.animation["Up"].speed);
+			Assert.Equal(tipper.animation["Up"].length, tipper.animation["Up"].time);
+
+			Touch(boat2, last);
+			Assert.Equal(new[] { "FullRoadAnim" }, last.transform.parent.animation.played);
+			lift.UpLiftButtonClicked();
+			Host.Step();
+			Assert.Equal(new[] { "FullRoadAnim" }, patch2.transform.parent.animation.played);
+			Assert.False(upLift.activeSelf);
+
+			Touch(boat2, others[0]);
+			Touch(boat2, others[0]);
+			Assert.Single(others[0].transform.parent.animation.played);
+			Assert.False(others[0].GetComponent<BoxCollider>().enabled);
+			foreach (GameObject patch in others.Skip(1))
+				Touch(boat2, patch);
+			Assert.InRange(pile.transform.localScale.y, 0.08f, 0.1f);
+			Host.Step();
+			Assert.Equal(0f, pile.transform.localScale.y);
+		}
+
+		[Fact]
+		public void OnLevelSevenTheRollerFinishesTheRoadAndParksWithoutAPainter()
+		{
+			Load(7);
+			ToTruck();
+			Drive(boat2, lane1);
+			Drive(boat2, lane2);
+			Host.Run(2.1f);
+			Drive(boat3, roller1);
+			Drive(boat3, roller2);
+			Host.Run(2.1f);
+			Assert.True(boat3.GetComponent<Detection>().TruckDone && parking.activeSelf);
+			Assert.Same(boat3.transform, follow.target);
+			Assert.False(lines[0].activeSelf || greenC.activeSelf);
+		}
+
+		[Theory]
+		[InlineData(typeof(RollerScript), 1)]
+		[InlineData(typeof(RS1), 1)]
+		[InlineData(typeof(RS2), 2)]
+		[InlineData(typeof(RollerScrip2), 2)]
+		public void RollerPieceReplacesTheSameNamedSandPieceOfItsLaneOnlyUnderTheRoller(Type script, int lane)
+		{
+			GameObject[] sandLanes = { Make("Lane1SmallGray"), Make("Lane2SmallGray") };
+			foreach (GameObject l in sandLanes)
+				Child(l, "Gray3", typeof(MeshRenderer));
+			GameObject piece = Make("Gray3", typeof(MeshRenderer), typeof(BoxCollider), script);
+			piece.GetComponent<MeshRenderer>().enabled = false;
+			script.GetField("Lane1SmallGray").SetValue(piece.GetComponent(script), sandLanes[0]);
+			script.GetField("Lane2SmallGray").SetValue(piece.GetComponent(script), sandLanes[1]);
+			Touch(Make("boat2", typeof(BoxCollider)), piece);
+			Assert.False(piece.GetComponent<MeshRenderer>().enabled);
+			Touch(Make("boat3", typeof(BoxCollider)), piece);
+			Assert.True(piece.GetComponent<MeshRenderer>().enabled);
+			Assert.False(sandLanes[lane - 1].transform.Find("Gray3").GetComponent<MeshRenderer>().enabled);
+			Assert.True(sandLanes[2 - lane].transform.Find("Gray3").GetComponent<MeshRenderer>().enabled);
 		}
 	}
 }
