@@ -475,5 +475,100 @@ namespace Game.Tests
 			Assert.False(sandLanes[lane - 1].transform.Find("Gray3").GetComponent<MeshRenderer>().enabled);
 			Assert.True(sandLanes[2 - lane].transform.Find("Gray3").GetComponent<MeshRenderer>().enabled);
 		}
+	
+		[Fact]
+		public void ObjectivePanelHidesTheDrivingButtonsUntilItsOkStartsTheStage()
+		{
+			ObjScript obj = null;
+			GameObject panel = null;
+			Level.Load(5, () =>
+			{
+				panel = Make("RollerImage");
+				obj = Make("Objective").AddComponent<ObjScript>();
+				obj.RollerImageObj = panel;
+				obj.RaceButton = Level.Gas; obj.BreakButton = Level.Break; obj.GearButton = Level.Gearlevel; obj.CameraButton = Level.CameraButton;
+				obj.Car1 = Level.Boats[2];
+			});
+			Host.Step(2);
+			Assert.False(Level.Gas.activeSelf || Level.Break.activeSelf || Level.Gearlevel.activeSelf || Level.CameraButton.activeSelf);
+			Level.Boats[0].GetComponent<Rotation>().enabled = false;
+			obj.ObjOK1R();
+			Assert.True(Level.Gas.activeSelf && Level.Break.activeSelf && Level.Gearlevel.activeSelf && Level.CameraButton.activeSelf);
+			Assert.False(panel.activeSelf);
+			Assert.True(ObjScript.isGameStart);
+			Assert.True(Level.Boats[2].GetComponent<Rotation>().enabled && Level.Boats[0].GetComponent<Rotation>().enabled);
+			Assert.NotNull(Level.Boats[2].GetComponent<Rotation>().texture_steering);
+		}
+
+		[Fact]
+		public void TruckStopsAfterASecondAndOnlyItsLevelsCubeEndsTheLevel()
+		{
+			PlayerPrefs.SetInt("Selected Level", 2);
+			Load(2);
+			GameObject body = Child(boat2, "Hit", typeof(BoxCollider));
+			Host.Build(() => body.AddComponent<TruckCollision>());
+			Host.Run(1.1f);
+			Assert.True(boat2.rigidbody.isKinematic);
+			Touch(body, Make("CubeLevelDest1", typeof(BoxCollider)));
+			Host.Run(2.1f);
+			Assert.False(Level.GameOverDialogue.activeSelf);
+			Touch(body, Make("CubeLevelDest2", typeof(BoxCollider)));
+			Host.Run(2.1f);
+			Assert.True(Level.GameOverDialogue.activeSelf);
+		}
+
+		[Fact]
+		public void ClearingEveryFlowerPatchOfTheFarmEndsTheGrassLevel()
+		{
+			Load(1);
+			GameObject farm = Make("farm 1 grass");
+			GameObject[] flowers = { Child(Child(farm, "P1"), "floral04", typeof(BoxCollider)), Child(Child(farm, "P2"), "floral04", typeof(BoxCollider)) };
+			GameObject mower = Child(boat2, "Mower", typeof(BoxCollider));
+			Host.Build(() => mower.AddComponent<TruckCollsionGrass>());
+			foreach (GameObject flower in flowers)
+			{
+				Touch(mower, flower);
+				Host.Step();
+			}
+			Assert.Equal(1, farm.transform.childCount);
+			Touch(mower, excavator);
+			Host.Run(1.9f);
+			Assert.False(Level.GameOverDialogue.activeSelf);
+			Host.Run(0.3f);
+			Assert.True(Level.GameOverDialogue.activeSelf);
+		}
+
+		[Fact]
+		public void TruckDustRunsFromGray10ToGray5OnLaneOneAndBackOnLaneTwoAndOnlyTheTruckDumps()
+		{
+			GameObject dust = Make("Dust", typeof(MeshRenderer)), tip = Make("Tip", typeof(Animation)), truck = Make("boat2", typeof(BoxCollider));
+			GameObject dump = Child(Make("Heap", typeof(MeshRenderer)), "B", typeof(BoxCollider));
+			dump.transform.parent.GetComponent<MeshRenderer>().enabled = dust.GetComponent<MeshRenderer>().enabled = false;
+			GameObject[] pieces = new GameObject[4];
+			Host.Build(() =>
+			{
+				dump.AddComponent<SandDumpScript>();
+				for (int i = 0; i < 4; i++)
+				{
+					pieces[i] = Child(Make("Lane" + (i / 2 + 1) + "SmallGray"), i % 3 == 0 ? "Gray10" : "Gray5", typeof(MeshRenderer), typeof(BoxCollider));
+					pieces[i].GetComponent<MeshRenderer>().enabled = false;
+					SandDrop drop = pieces[i].AddComponent<SandDrop>();
+					drop.Dust = dust;
+					drop.boat2Tipper = tip;
+				}
+			});
+			bool[] dustAfter = { true, false, true, false };
+			for (int i = 0; i < 4; i++)
+			{
+				Touch(truck, pieces[i]);
+				Assert.True(pieces[i].GetComponent<MeshRenderer>().enabled);
+				Assert.Equal(dustAfter[i], dust.GetComponent<MeshRenderer>().enabled);
+			}
+			Assert.Equal(new[] { "Down", "Down" }, tip.animation.played);
+			Touch(Make("boat3", typeof(BoxCollider)), dump);
+			Assert.False(dump.transform.parent.GetComponent<MeshRenderer>().enabled);
+			Touch(truck, dump);
+			Assert.True(dump.transform.parent.GetComponent<MeshRenderer>().enabled);
+		}
 	}
 }
