@@ -570,5 +570,23 @@ namespace Game.Tests
 			Touch(truck, dump);
 			Assert.True(dump.transform.parent.GetComponent<MeshRenderer>().enabled);
 		}
+	
+		[Fact]
+		public void OnAndroidTheBaseTurnsWhileItsButtonIsTouched()
+		{
+			Host.Platform = RuntimePlatform.Android;
+			Load();
+			Touch(excavator, dig.gameObject);
+			Host.Step();
+			Vector3 p = hud.WorldToScreenPoint(leftBase.transform.position);
+			foreach (TouchPhase phase in new[] { TouchPhase.Began, TouchPhase.Stationary, TouchPhase.Ended })
+			{
+				Host.SetTouches(new UnityEngine.Touch { position = p, phase = phase });
+				Host.Step(10);
+				Assert.Equal(phase != TouchPhase.Ended, dig.isRotateLeft);
+			}
+			Assert.True(upBeam.activeSelf);
+			Assert.InRange(baseObj.transform.localEulerAngles.y, 340f, 359f);
+		}
 	}
 }
