@@ -588,5 +588,30 @@ namespace Game.Tests
 			Assert.True(upBeam.activeSelf);
 			Assert.InRange(baseObj.transform.localEulerAngles.y, 340f, 359f);
 		}
+	
+		[Fact]
+		public void RO6OpensRollerLaneTwoAfterLaneOneAndTheParkingAfterBoth()
+		{
+			GameObject[] rolled = { Lane("R1", typeof(MeshFilter), true), Lane("R2", typeof(MeshFilter), false) };
+			GameObject green = Make("Green2"), park = Make("ParkingArea"), sand1 = Make("L1");
+			green.SetActive(false);
+			park.SetActive(false);
+			Script<RO6>("RO6", r =>
+			{
+				r.Green2 = green; r.ParkingArea = park; r.Lane1SmallGray = sand1; r.Lane2SmallGray = Make("L2"); r.Lane2RollerGray = rolled[1];
+				for (int i = 1; i <= 20; i++)
+					typeof(RO6).GetField("R" + (i + 9) / 10 + "G" + ((i - 1) % 10 + 1)).SetValue(r, rolled[(i - 1) / 10].transform.GetChild((i - 1) % 10).gameObject);
+			});
+			for (int l = 0; l < 2; l++)
+			{
+				foreach (MeshRenderer m in rolled[l].GetComponentsInChildren<MeshRenderer>())
+					m.enabled = true;
+				Host.Step();
+				Assert.Equal(l == 0, green.activeSelf);
+				Assert.Equal(l == 1, park.activeSelf);
+			}
+			Assert.True(rolled[1].activeSelf);
+			Assert.False(sand1.activeSelf);
+		}
 	}
 }
