@@ -302,6 +302,8 @@ namespace Game.Tests
 			Assert.Equal("boat3", PlayerPrefs.GetString("selected_car"));
 			Assert.Same(boat3, play.selectedCar);
 			Assert.Same(boat3.transform, follow.target);
+			Host.Run(5f);
+			Assert.True(Level.Car(3).isGameStart);
 			Assert.DoesNotContain(Host.Errors, e => !e.Contains("CarController.Start"));
 		}
 	
