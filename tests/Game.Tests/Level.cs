@@ -110,8 +110,6 @@ namespace Game.Tests
 				}
 				CarController car = boat.AddComponent<CarController>();
 				car.wheels = wheels;
-				car.frontwheels = new[] { wheels[0], wheels[1] };
-				car.rearwheels = new[] { wheels[2], wheels[3] };
 				car.frdisks = new Transform[2];
 				car.tyre = new Transform[4];
 				car.gas = Gas;
@@ -132,7 +130,9 @@ namespace Game.Tests
 			Label = new GameObject("Label", typeof(GUITexture));
 			Label.transform.position = new Vector3(-1f, 0.8f, 0f);
 			NewTimeText = new GameObject("NewTimeText", typeof(Text));
+			// Stands in for the kept UnityAds object of the menus, which receives ShowUnityVideo.
 			UnityAds = new GameObject("UnityAds");
+			UnityAds.AddComponent<UnityAdsSample>();
 			Loading = new GameObject("Loading");
 			Loading.SetActive(false);
 			CameraMovement = new GameObject("CameraMovement");
