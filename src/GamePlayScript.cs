@@ -525,6 +525,9 @@ public class GamePlayScript : MonoBehaviour {
     {
         TalvonorGameover = false;
         ResetGame();
+        coinScript = FindObjectOfType<CoinScript>();
+        if (coinScript)
+            coinScript.Coin_Tick += Coin_Tick;
         PlayerPrefs.SetInt("ChartBoastPart", 1);
         StartCoroutine(StartCameraHelp());
         PlayerPrefs.SetInt("mode", 1);

@@ -8,7 +8,7 @@ namespace Game.Tests
 {
 	public class FinishTests : Play
 	{
-		GameObject body, part, wall, terrain, parking, parkingZone;
+		GameObject body, part, wall, terrain, parking, parkingZone, coin;
 
 		// boat1 (the car the level drives) gets a body tagged "Collider" and a part tagged "Collider2", both above
 		// the ray that Detection casts down; Detection, Parking and DetectionMoney sit on the car as in the levels.
@@ -31,6 +31,8 @@ namespace Game.Tests
 				parkingZone = new GameObject("ParkingZone", typeof(BoxCollider)) { tag = "GameOver" };
 				parkingZone.GetComponent<BoxCollider>().isTrigger = true;
 				parkingZone.transform.position = new Vector3(-100f, 0f, 0f);
+				coin = new GameObject("Coin", typeof(BoxCollider), typeof(CoinScript));
+				coin.transform.SetParent(new GameObject("CoinHolder", typeof(Animation)).transform, false);
 			});
 		}
 
@@ -58,11 +60,11 @@ namespace Game.Tests
 			Host.Run(2.1f);
 		}
 
-		// What a coin pickup tells GamePlayScript, once the level has started.
-		static void GrabCoin()
+		// The car drives through the level's coin, once the level has started.
+		void GrabCoin()
 		{
 			Host.Step();
-			Level.GamePlay.SendMessage("Coin_Tick", 1);
+			Host.Trigger("Enter", C(body), C(coin));
 		}
 
 		static int StarsLit() { return Level.Stars.GetComponentsInChildren<SpriteRenderer>().Count(s => s.enabled); }
