@@ -21,7 +21,7 @@ namespace Game.Tests
 		public static Camera HudCamera, MainCamera;
 		public static GameObject Gas, Break, Gearlevel, Horn, CameraButton;
 		/// <summary>boat1..boat4 at 0..3 (tag "Boats"), each with Rigidbody, AudioSource, CarController, Rotation;
-		/// only boat1's CarController and Rotation are enabled.</summary>
+		/// only boat1's Rotation is enabled.</summary>
 		public static GameObject[] Boats;
 		/// <summary>Per boat: the four wheel objects with WheelColliders, 0/1 front (steered), 2/3 rear.</summary>
 		public static WheelCollider[][] Wheels;
@@ -121,8 +121,9 @@ namespace Game.Tests
 				car.crashsound = Resources.Load<AudioClip>("Sounds/crash");
 				Rotation rotation = boat.AddComponent<Rotation>();
 				rotation.hcamera = HudCamera;
-				// Only boat1 drives from the start; the scripts enable the others' controls when they take over.
-				car.enabled = rotation.enabled = b == 0;
+				// Every vehicle's CarController starts with the level (it idles until GamePlayScript starts it);
+				// only boat1 steers from the start, and the scripts hand the wheel to the others.
+				rotation.enabled = b == 0;
 				Boats[b] = boat;
 			}
 			main.AddComponent<SmoothFollow>().target = Boats[0].transform;

@@ -304,7 +304,7 @@ namespace Game.Tests
 			Assert.Same(boat3.transform, follow.target);
 			Host.Run(5f);
 			Assert.True(Level.Car(3).isGameStart);
-			Assert.DoesNotContain(Host.Errors, e => !e.Contains("CarController.Start"));
+			Assert.Empty(Host.Errors);
 		}
 	
 		[Fact]
@@ -339,7 +339,7 @@ namespace Game.Tests
 			Assert.False(roller1.activeSelf || roller2.activeSelf || lines[0].activeSelf);
 			Touch(boat4, Make("Parking", typeof(BoxCollider)));
 			Assert.True(boat4.GetComponent<Detection>().startDetection);
-			Assert.DoesNotContain(Host.Errors, e => !e.Contains("CarController.Start"));
+			Assert.Empty(Host.Errors);
 		}
 	
 		[Fact]
