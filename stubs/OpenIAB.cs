@@ -5,7 +5,7 @@ using UnityEngine;
 
 namespace OnePF
 {
-    public enum OptionsVerifyMode { VERIFY_EVERYTHING, VERIFY_SKUS, VERIFY_ONLY_KNOWN }
+    public enum OptionsVerifyMode { VERIFY_EVERYTHING }
 
     public enum SearchStrategy { INSTALLER, BEST_FIT, INSTALLER_THEN_BEST_FIT }
 
@@ -34,8 +34,6 @@ namespace OnePF
             Sku = sku;
             AppstoreName = appstoreName;
         }
-
-        public override string ToString() { return "Purchase " + Sku; }
     }
 
     public class Inventory

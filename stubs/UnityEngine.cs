@@ -13,16 +13,16 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-	public enum KeyCode { None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32, Menu = 319, Mouse0 = 323 }
+	public enum KeyCode { Escape = 27 }
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
-	public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation, Landscape = 3 }
-	public enum AudioRolloffMode { Logarithmic, Linear, Custom }
+	public enum RuntimePlatform { OSXEditor = 0, WindowsEditor = 7, IPhonePlayer = 8, Android = 11 }
+	public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, Landscape = 3 }
+	public enum AudioRolloffMode { Logarithmic, Linear }
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
+	public enum FontStyle { Normal, Bold }
 	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 	public enum Space { World, Self }
-	public enum RigidbodyInterpolation { None, Interpolate, Extrapolate }
+	public enum RigidbodyInterpolation { None, Interpolate }
 	public enum CollisionDetectionMode { Discrete, Continuous, ContinuousDynamic }
 
 	[AttributeUsage(AttributeTargets.Field)]
@@ -56,8 +56,6 @@ namespace UnityEngine
 		static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
 
 		public static void Destroy(Object obj) { Engine.Destroy(obj, 0f); }
-		public static void Destroy(Object obj, float t) { Engine.Destroy(obj, t); }
-		public static void DestroyImmediate(Object obj) { Engine.DestroyNow(obj); }
 		public static void DontDestroyOnLoad(Object target)
 		{
 			GameObject go = target as GameObject ?? (target as Component)?.gameObject;
@@ -87,7 +85,6 @@ namespace UnityEngine
 		bool active = true;
 		Transform ownTransform;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -132,7 +129,6 @@ namespace UnityEngine
 				foreach (Behaviour b in wasRunning)
 					Engine.Disable(b);
 		}
-		public bool CompareTag(string tag) { return this.tag == tag; }
 
 		public static GameObject Find(string name)
 		{
@@ -176,7 +172,6 @@ namespace UnityEngine
 		public Component GetComponent(Type type) { return components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.destroyed); }
 		public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
 		public T[] GetComponents<T>() where T : Component { return components.OfType<T>().Where(c => !c.destroyed).ToArray(); }
-		public T GetComponentInChildren<T>() where T : Component { return GetComponentsInChildren<T>().FirstOrDefault(); }
 		public T[] GetComponentsInChildren<T>() where T : Component { return GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component
 		{
@@ -208,23 +203,15 @@ namespace UnityEngine
 		public Rigidbody rigidbody { get { return owner.rigidbody; } }
 		public Animation animation { get { return owner.animation; } }
 		public Light light { get { return owner.light; } }
-		public GUITexture guiTexture { get { return owner.guiTexture; } }
 		public Renderer renderer { get { return owner.renderer; } }
 		public Collider collider { get { return owner.collider; } }
-		public Camera camera { get { return owner.camera; } }
 
 		public Component GetComponent(string type) { return owner.GetComponent(type); }
-		public Component GetComponent(Type type) { return owner.GetComponent(type); }
 		public T GetComponent<T>() where T : Component { return owner.GetComponent<T>(); }
 		public T[] GetComponents<T>() where T : Component { return owner.GetComponents<T>(); }
-		public T GetComponentInChildren<T>() where T : Component { return owner.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() where T : Component { return owner.GetComponentsInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component { return owner.GetComponentsInChildren<T>(includeInactive); }
-		public bool CompareTag(string tag) { return owner.tag == tag; }
 		public void SendMessage(string methodName) { owner.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
-		public void SendMessage(string methodName, SendMessageOptions options) { owner.SendMessage(methodName, options); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { owner.SendMessage(methodName, value, options); }
 	}
 
 	public class Behaviour : Component
@@ -259,8 +246,6 @@ namespace UnityEngine
 			invokes.Add(new Engine.Invocation { method = methodName, due = Time.time + time, repeat = repeatRate });
 		}
 		public void CancelInvoke() { invokes.Clear(); }
-		public void CancelInvoke(string methodName) { invokes.RemoveAll(i => i.method == methodName); }
-		public bool IsInvoking(string methodName) { return invokes.Any(i => i.method == methodName); }
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
 		public Coroutine StartCoroutine(string methodName, object value)
@@ -268,11 +253,8 @@ namespace UnityEngine
 			MethodInfo m = Engine.FindMethod(GetType(), methodName);
 			object[] args = m.GetParameters().Length == 0 ? null : new[] { value };
 			Coroutine c = StartCoroutine((IEnumerator)m.Invoke(this, args));
-			c.methodName = methodName;
 			return c;
 		}
-		public void StopCoroutine(string methodName) { Engine.coroutines.RemoveAll(c => c.owner == this && c.methodName == methodName); }
-		public void StopAllCoroutines() { Engine.coroutines.RemoveAll(c => c.owner == this); }
 	}
 
 	public class Transform : Component, IEnumerable
@@ -315,7 +297,6 @@ namespace UnityEngine
 			return t;
 		}
 		public Transform FindChild(string name) { return Find(name); }
-		public bool IsChildOf(Transform parent) { return this == parent || (parentTransform != null && parentTransform.IsChildOf(parent)); }
 
 		public Matrix4x4 localToWorldMatrix
 		{
@@ -338,18 +319,11 @@ namespace UnityEngine
 		}
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
-		public Vector3 lossyScale { get { return parentTransform == null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale); } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
 
 		public Vector3 TransformDirection(Vector3 direction) { return rotation * direction; }
-		public Vector3 InverseTransformDirection(Vector3 direction) { return Quaternion.Inverse(rotation) * direction; }
-		public Vector3 TransformPoint(Vector3 position) { return localToWorldMatrix.MultiplyPoint3x4(position); }
-		public Vector3 InverseTransformPoint(Vector3 position) { return worldToLocalMatrix.MultiplyPoint3x4(position); }
 		public void Rotate(float xAngle, float yAngle, float zAngle) { Rotate(new Vector3(xAngle, yAngle, zAngle), Space.Self); }
 		public void Rotate(float xAngle, float yAngle, float zAngle, Space relativeTo) { Rotate(new Vector3(xAngle, yAngle, zAngle), relativeTo); }
-		public void Rotate(Vector3 eulerAngles) { Rotate(eulerAngles, Space.Self); }
 		public void Rotate(Vector3 eulerAngles, Space relativeTo)
 		{
 			if (relativeTo == Space.Self)
@@ -358,7 +332,6 @@ namespace UnityEngine
 				rotation = Quaternion.Euler(eulerAngles) * rotation;
 		}
 		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
-		public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
 		public void Translate(Vector3 translation, Space relativeTo)
 		{
 			position = position + (relativeTo == Space.Self ? TransformDirection(translation) : translation);
@@ -378,23 +351,17 @@ namespace UnityEngine
 		public Vector3 point { get; set; }
 		public Vector3 normal { get; set; }
 		public float distance { get; set; }
-		public Transform transform { get { return collider == null ? null : collider.transform; } }
-		public Rigidbody rigidbody { get { return collider == null ? null : collider.attachedRigidbody; } }
 	}
 
 	public struct Touch
 	{
-		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
-		public Vector2 deltaPosition { get; set; }
 		public TouchPhase phase { get; set; }
-		public int tapCount { get; set; }
 	}
 
 	public struct ContactPoint
 	{
 		public Vector3 point { get; set; }
-		public Vector3 normal { get; set; }
 		public Collider thisCollider { get; set; }
 		public Collider otherCollider { get; set; }
 	}
@@ -403,10 +370,7 @@ namespace UnityEngine
 	{
 		public Collider collider { get; set; }
 		public ContactPoint[] contacts { get; set; }
-		public Vector3 relativeVelocity { get; set; }
 		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
-		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
 	}
 
 	public struct CombineInstance
@@ -417,10 +381,6 @@ namespace UnityEngine
 
 	public struct WheelHit
 	{
-		public Collider collider { get; set; }
-		public Vector3 point { get; set; }
-		public float forwardSlip { get; set; }
-		public float sidewaysSlip { get; set; }
 	}
 
 	public class Texture : Object
@@ -453,7 +413,6 @@ namespace UnityEngine
 	public class Material : Object
 	{
 		public Color color { get; set; } = Color.white;
-		public Texture mainTexture { get; set; }
 	}
 
 	public sealed class Mesh : Object
@@ -465,14 +424,12 @@ namespace UnityEngine
 	public sealed class GUIStyleState
 	{
 		public Texture2D background { get; set; }
-		public Color textColor { get; set; } = Color.white;
 	}
 
 	public sealed class GUIStyle
 	{
 		public GUIStyleState normal { get; set; } = new GUIStyleState { background = Resources.Blank("normal") };
 		public GUIStyleState active { get; set; } = new GUIStyleState { background = Resources.Blank("active") };
-		public GUIStyleState hover { get; set; } = new GUIStyleState { background = Resources.Blank("hover") };
 		public int fontSize { get; set; }
 		public FontStyle fontStyle { get; set; }
 	}
@@ -481,7 +438,6 @@ namespace UnityEngine
 	{
 		public GUIStyle button { get; set; } = new GUIStyle();
 		public GUIStyle label { get; set; } = new GUIStyle();
-		public GUIStyle box { get; set; } = new GUIStyle();
 	}
 
 	public sealed class AudioClip : Object
@@ -496,13 +452,10 @@ namespace UnityEngine
 
 		public AudioClip clip { get; set; }
 		public bool loop { get; set; }
-		public bool mute { get; set; }
 		public float pitch { get; set; } = 1f;
 		public float volume { get; set; } = 1f;
 		public bool playOnAwake { get; set; } = true;
 		public AudioRolloffMode rolloffMode { get; set; }
-		public float minDistance { get; set; } = 1f;
-		public float maxDistance { get; set; } = 500f;
 		/// <summary>Every clip this source was told to play, in order (Play records its clip).</summary>
 		public readonly List<AudioClip> played = new List<AudioClip>();
 
@@ -515,15 +468,11 @@ namespace UnityEngine
 			played.Add(clip);
 		}
 		public void PlayOneShot(AudioClip clip) { played.Add(clip); }
-		public void PlayOneShot(AudioClip clip, float volumeScale) { played.Add(clip); }
 		public void Stop() { playing = false; }
-		public void Pause() { playing = false; }
 	}
 
 	public sealed class AudioListener : Behaviour
 	{
-		public static float volume { get; set; } = 1f;
-		public static bool pause { get; set; }
 	}
 
 	public class Renderer : Component
@@ -534,7 +483,6 @@ namespace UnityEngine
 		public Material material { get { return ownMaterial ?? (ownMaterial = new Material()); } set { ownMaterial = value; } }
 		public Material sharedMaterial { get { return material; } set { material = value; } }
 		public Material[] sharedMaterials { get { return new[] { material }; } set { material = value.FirstOrDefault(); } }
-		public Material[] materials { get { return sharedMaterials; } set { sharedMaterials = value; } }
 	}
 
 	public class MeshRenderer : Renderer { }
@@ -610,8 +558,6 @@ namespace UnityEngine
 		public float motorTorque { get; set; }
 		public float steerAngle { get; set; }
 		public float rpm { get; set; }
-		public float radius { get; set; } = 0.5f;
-		public bool GetGroundHit(out WheelHit hit) { hit = new WheelHit(); return false; }
 	}
 
 	public sealed class Rigidbody : Component
@@ -619,13 +565,10 @@ namespace UnityEngine
 		public Vector3 centerOfMass { get; set; }
 		public CollisionDetectionMode collisionDetectionMode { get; set; }
 		public float drag { get; set; }
-		public float angularDrag { get; set; } = 0.05f;
 		public RigidbodyInterpolation interpolation { get; set; }
 		public bool isKinematic { get; set; }
-		public bool useGravity { get; set; } = true;
 		public float mass { get; set; } = 1f;
 		public Vector3 velocity { get; set; }
-		public Vector3 angularVelocity { get; set; }
 		/// <summary>The forces the scripts applied, in order.</summary>
 		public readonly List<Vector3> forces = new List<Vector3>();
 
@@ -639,8 +582,6 @@ namespace UnityEngine
 		public float orthographicSize { get; set; } = 5f;
 		public float fieldOfView { get; set; } = 60f;
 		public float nearClipPlane { get; set; } = 0.3f;
-		public float farClipPlane { get; set; } = 1000f;
-		public float depth { get; set; }
 		public Rect rect { get; set; } = new Rect(0f, 0f, 1f, 1f);
 		public Rect pixelRect { get { return new Rect(rect.x * Screen.width, rect.y * Screen.height, rect.width * Screen.width, rect.height * Screen.height); } }
 		public float aspect { get { return pixelRect.width / pixelRect.height; } }
@@ -689,8 +630,6 @@ namespace UnityEngine
 	public sealed class Light : Behaviour
 	{
 		public float intensity { get; set; } = 1f;
-		public float range { get; set; } = 10f;
-		public Color color { get; set; } = Color.white;
 	}
 
 	public sealed class AnimationState
@@ -716,17 +655,11 @@ namespace UnityEngine
 				return s;
 			}
 		}
-		public bool isPlaying { get; private set; }
-		public bool Play() { return Play("default"); }
 		public bool Play(string animation)
 		{
 			played.Add(animation);
-			isPlaying = true;
 			return true;
 		}
-		public void CrossFade(string animation) { Play(animation); }
-		public bool IsPlaying(string name) { return isPlaying && played.LastOrDefault() == name; }
-		public void Stop() { isPlaying = false; }
 	}
 
 	public sealed class TextMesh : Component
@@ -739,23 +672,18 @@ namespace UnityEngine
 	{
 		public Texture texture { get; set; }
 		public Rect pixelInset { get; set; }
-		public Color color { get; set; } = Color.gray;
 	}
 
 	public sealed class ParticleSystem : Component
 	{
 		public float emissionRate { get; set; } = 10f;
 		public bool enableEmission { get; set; } = true;
-		public bool isPlaying { get; private set; }
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
 	}
 
 	public sealed class Animator : Behaviour
 	{
 		readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
 		public void SetBool(string name, bool value) { bools[name] = value; }
-		public bool GetBool(string name) { return bools.TryGetValue(name, out bool v) && v; }
 	}
 
 	public class YieldInstruction { }
@@ -763,7 +691,6 @@ namespace UnityEngine
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal MonoBehaviour owner;
-		internal string methodName;
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal object waitingFor;
 		internal int yieldedAt;
@@ -776,12 +703,8 @@ namespace UnityEngine
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
-
 	public class AsyncOperation : YieldInstruction
 	{
-		public bool isDone { get { return true; } }
-		public float progress { get { return 1f; } }
 	}
 
 	// A web request. There is no network here: every request ends at once with an error, and its texture is the
@@ -794,9 +717,6 @@ namespace UnityEngine
 			Host.requestedUrls.Add(url);
 		}
 		public string url { get; private set; }
-		public bool isDone { get { return true; } }
-		public string error { get { return "Could not resolve host: no network in this stand-in"; } }
-		public string text { get { return ""; } }
 		public Texture2D texture { get { return new Texture2D(8, 8) { name = "" }; } }
 	}
 
@@ -808,14 +728,11 @@ namespace UnityEngine
 		public static int GetInt(string key) { return Get(key, 0); }
 		public static int GetInt(string key, int defaultValue) { return Get(key, defaultValue); }
 		public static float GetFloat(string key) { return Get(key, 0f); }
-		public static float GetFloat(string key, float defaultValue) { return Get(key, defaultValue); }
 		public static string GetString(string key) { return Get(key, ""); }
-		public static string GetString(string key, string defaultValue) { return Get(key, defaultValue); }
 		public static void SetInt(string key, int value) { values[key] = value; }
 		public static void SetFloat(string key, float value) { values[key] = value; }
 		public static void SetString(string key, string value) { values[key] = value; }
 		public static bool HasKey(string key) { return values.ContainsKey(key); }
-		public static void DeleteKey(string key) { values.Remove(key); }
 		public static void DeleteAll() { values.Clear(); }
 		public static void Save() { }
 	}
@@ -827,12 +744,10 @@ namespace UnityEngine
 
 		public static int loadedLevel { get; internal set; }
 		public static string loadedLevelName { get; internal set; } = "";
-		public static int levelCount { get { return scenes.Value.Length; } }
 		public static RuntimePlatform platform { get { return Host.platform; } }
 		public static bool isEditor { get { return platform == RuntimePlatform.WindowsEditor || platform == RuntimePlatform.OSXEditor; } }
 		public static NetworkReachability internetReachability { get { return Host.reachability; } }
 		public static int targetFrameRate { get; set; } = -1;
-		public static bool isLoadingLevel { get { return pendingLevel != null; } }
 
 		public static void LoadLevel(int index) { LoadLevel(scenes.Value[index]); }
 		public static void LoadLevel(string name)
@@ -844,9 +759,7 @@ namespace UnityEngine
 			}
 			pendingLevel = name;
 		}
-		public static AsyncOperation LoadLevelAsync(string name) { LoadLevel(name); return new AsyncOperation(); }
 		public static void OpenURL(string url) { Host.openedUrls.Add(url); }
-		public static void Quit() { Host.quitRequested = true; }
 
 		internal static void DoLoad(string name)
 		{
@@ -875,8 +788,6 @@ namespace UnityEngine
 		public static int width { get { return Host.screenWidth; } }
 		public static int height { get { return Host.screenHeight; } }
 		public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
-		public static int sleepTimeout { get; set; }
-		public static float dpi { get { return 160f; } }
 	}
 
 	public sealed class Time
@@ -888,7 +799,6 @@ namespace UnityEngine
 		public static float deltaTime { get; internal set; }
 		public static float unscaledDeltaTime { get; internal set; }
 		public static float realtimeSinceStartup { get; internal set; }
-		public static float fixedDeltaTime { get; set; } = 0.02f;
 		public static int frameCount { get; internal set; }
 		public static float timeSinceLevelLoad { get { return time - levelLoadedAt; } }
 		public static float timeScale { get { return scale; } set { scale = value; } }
@@ -900,7 +810,6 @@ namespace UnityEngine
 		internal static bool mouseHeld;
 		internal static int mouseDownFrame = -1, mouseUpFrame = -1;
 		internal static readonly Dictionary<KeyCode, int> keyDownFrame = new Dictionary<KeyCode, int>(), keyUpFrame = new Dictionary<KeyCode, int>();
-		internal static readonly HashSet<KeyCode> keysHeld = new HashSet<KeyCode>();
 		internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 		internal static readonly Dictionary<string, int> buttonDownFrame = new Dictionary<string, int>(), buttonUpFrame = new Dictionary<string, int>();
 		internal static Touch[] touches = new Touch[0];
@@ -908,12 +817,10 @@ namespace UnityEngine
 		public static Vector3 mousePosition { get { return mouse; } }
 		public static Vector3 acceleration { get; internal set; }
 		public static int touchCount { get { return touches.Length; } }
-		public static bool multiTouchEnabled { get; set; }
 		public static Touch GetTouch(int index) { return touches[index]; }
 		public static bool GetMouseButton(int button) { return button == 0 && mouseHeld; }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && mouseDownFrame == Time.frameCount; }
 		public static bool GetMouseButtonUp(int button) { return button == 0 && mouseUpFrame == Time.frameCount; }
-		public static bool GetKey(KeyCode key) { return keysHeld.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return keyDownFrame.TryGetValue(key, out int f) && f == Time.frameCount; }
 		public static bool GetKeyUp(KeyCode key) { return keyUpFrame.TryGetValue(key, out int f) && f == Time.frameCount; }
 		public static float GetAxis(string axisName) { return axes.TryGetValue(axisName, out float v) ? v : 0f; }
@@ -968,29 +875,21 @@ namespace UnityEngine
 		{
 			return Raycast(new Ray(origin, direction), out hitInfo, distance);
 		}
-		public static bool Raycast(Vector3 origin, Vector3 direction, float distance)
-		{
-			return Raycast(new Ray(origin, direction), out RaycastHit hit, distance);
-		}
 	}
 
 	public sealed class Debug
 	{
-		public static bool isDebugBuild { get { return true; } }
 		public static void Log(object message)
 		{
 			if (Host.echo)
 				Console.WriteLine(message);
 		}
-		public static void LogWarning(object message) { Log("Warning: " + message); }
 		public static void LogError(object message)
 		{
 			Host.errors.Add(Convert.ToString(message));
 			Log("Error: " + message);
 		}
-		public static void LogException(Exception exception) { LogError(exception); }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
 	}
 
 	public sealed class Handheld
@@ -1017,7 +916,6 @@ namespace UnityEngine
 			Host.androidCalls.Add(className + "." + methodName + "(" + string.Join(", ", args) + ")");
 			return typeof(ReturnType) == typeof(AndroidJavaObject) ? (ReturnType)(object)new AndroidJavaObject(className + "." + methodName) : default(ReturnType);
 		}
-		public ReturnType GetStatic<ReturnType>(string fieldName) { return CallStatic<ReturnType>(fieldName); }
 	}
 
 	public class AndroidJavaClass : AndroidJavaObject
@@ -1043,7 +941,6 @@ namespace UnityEngine
 		public static bool enabled { get; set; } = true;
 		public static int depth { get; set; }
 		public static Color color { get; set; } = Color.white;
-		public static Matrix4x4 matrix { get; set; } = Matrix4x4.identity;
 
 		static void Record(string kind, Rect position, string text, Texture image)
 		{
@@ -1064,15 +961,7 @@ namespace UnityEngine
 			Record("Button", position, text, null);
 			return Released(position);
 		}
-		public static bool Button(Rect position, Texture image)
-		{
-			Record("Button", position, null, image);
-			return Released(position);
-		}
-		public static bool Button(Rect position, string text, GUIStyle style) { return Button(position, text); }
 		public static void Label(Rect position, string text) { Record("Label", position, text, null); }
-		public static void Label(Rect position, string text, GUIStyle style) { Label(position, text); }
-		public static void Box(Rect position, string text) { Record("Box", position, text, null); }
 		public static void DrawTexture(Rect position, Texture image) { Record("Texture", position, null, image); }
 		public static void DrawTextureWithTexCoords(Rect position, Texture image, Rect texCoords) { DrawTexture(position, image); }
 	}
@@ -1096,7 +985,7 @@ namespace UnityEngine
 		internal static int screenWidth = 800, screenHeight = 480, vibrations;
 		internal static RuntimePlatform platform = RuntimePlatform.WindowsEditor;
 		internal static NetworkReachability reachability = NetworkReachability.NotReachable;
-		internal static bool echo = true, quitRequested;
+		internal static bool echo = true;
 
 		public static IList<string> OpenedUrls { get { return openedUrls; } }
 		public static IList<string> RequestedUrls { get { return requestedUrls; } }
@@ -1106,9 +995,7 @@ namespace UnityEngine
 		/// <summary>What the scripts' OnGUI drew in the last frame.</summary>
 		public static IList<GUIDraw> Drawn { get { return drawn; } }
 		public static int Vibrations { get { return vibrations; } }
-		public static bool QuitRequested { get { return quitRequested; } }
 		public static RuntimePlatform Platform { get { return platform; } set { platform = value; } }
-		public static NetworkReachability Reachability { get { return reachability; } set { reachability = value; } }
 		public static bool Echo { get { return echo; } set { echo = value; } }
 
 		/// <summary>Ends every object, clears the saved prefs, time, input and records: a new run.</summary>
@@ -1123,7 +1010,7 @@ namespace UnityEngine
 			scenes.Clear();
 			foreach (IList list in new IList[] { openedUrls, requestedUrls, loadedScenes, errors, androidCalls, drawing, drawn })
 				list.Clear();
-			Input.keyDownFrame.Clear(); Input.keyUpFrame.Clear(); Input.keysHeld.Clear(); Input.axes.Clear();
+			Input.keyDownFrame.Clear(); Input.keyUpFrame.Clear(); Input.axes.Clear();
 			Input.buttonDownFrame.Clear(); Input.buttonUpFrame.Clear();
 			Input.touches = new Touch[0];
 			Input.mouseHeld = false;
@@ -1139,7 +1026,6 @@ namespace UnityEngine
 			screenWidth = 800; screenHeight = 480; vibrations = 0;
 			platform = RuntimePlatform.WindowsEditor;
 			reachability = NetworkReachability.NotReachable;
-			quitRequested = false;
 		}
 
 		/// <summary>Registers the code that fills a scene each time it loads.</summary>
@@ -1207,12 +1093,10 @@ namespace UnityEngine
 		public static void ClickGUI(Rect rect) { Click(rect.x + rect.width / 2f, screenHeight - (rect.y + rect.height / 2f)); }
 		public static void KeyDown(KeyCode key)
 		{
-			Input.keysHeld.Add(key);
 			Input.keyDownFrame[key] = Time.frameCount + 1;
 		}
 		public static void KeyUp(KeyCode key)
 		{
-			Input.keysHeld.Remove(key);
 			Input.keyUpFrame[key] = Time.frameCount + 1;
 		}
 		public static void PressKey(KeyCode key)
@@ -1241,7 +1125,6 @@ namespace UnityEngine
 			Engine.SendPhysics(b, "OnCollision" + phase, new Collision { collider = a, contacts = new[] { new ContactPoint { point = point, thisCollider = b, otherCollider = a } } });
 		}
 		public static void Quit() { Engine.ForEachBehaviour(b => b.running, b => Engine.Call(b, "OnApplicationQuit")); }
-		public static void Pause(bool paused) { Engine.ForEachBehaviour(b => b.running, b => Engine.Call(b, "OnApplicationPause", paused)); }
 	}
 
 	// The engine's own bookkeeping: objects, lifecycle, messages, coroutines.
@@ -1622,21 +1505,11 @@ namespace UnityEngine
 			this.z = z;
 		}
 
-		public Vector3(float x, float y)
-		{
-			this.x = x;
-			this.y = y;
-			this.z = 0f;
-		}
-
 		public static Vector3 zero { get { return new Vector3(0f, 0f, 0f); } }
 		public static Vector3 one { get { return new Vector3(1f, 1f, 1f); } }
 		public static Vector3 up { get { return new Vector3(0f, 1f, 0f); } }
-		public static Vector3 down { get { return new Vector3(0f, -1f, 0f); } }
 		public static Vector3 forward { get { return new Vector3(0f, 0f, 1f); } }
-		public static Vector3 back { get { return new Vector3(0f, 0f, -1f); } }
 		public static Vector3 right { get { return new Vector3(1f, 0f, 0f); } }
-		public static Vector3 left { get { return new Vector3(-1f, 0f, 0f); } }
 
 		public float this[int index]
 		{
@@ -1709,22 +1582,6 @@ namespace UnityEngine
 			return new Vector3(from.x + (to.x - from.x) * t, from.y + (to.y - from.y) * t, from.z + (to.z - from.z) * t);
 		}
 
-		public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta)
-		{
-			Vector3 d = target - current;
-			float m = d.magnitude;
-			if (m <= maxDistanceDelta || m == 0f)
-			{
-				return target;
-			}
-			return current + d / m * maxDistanceDelta;
-		}
-
-		public static Vector3 Scale(Vector3 a, Vector3 b)
-		{
-			return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
-		}
-
 		public static float Angle(Vector3 from, Vector3 to)
 		{
 			float d = Mathf.Clamp(Dot(from.normalized, to.normalized), -1f, 1f);
@@ -1751,36 +1608,14 @@ namespace UnityEngine
 			return new Vector3(a.x * d, a.y * d, a.z * d);
 		}
 
-		public static Vector3 operator *(float d, Vector3 a)
-		{
-			return new Vector3(a.x * d, a.y * d, a.z * d);
-		}
-
 		public static Vector3 operator /(Vector3 a, float d)
 		{
 			return new Vector3(a.x / d, a.y / d, a.z / d);
-		}
-
-		public static bool operator ==(Vector3 lhs, Vector3 rhs)
-		{
-			return (lhs - rhs).sqrMagnitude < kEpsilon * kEpsilon;
-		}
-
-		public static bool operator !=(Vector3 lhs, Vector3 rhs)
-		{
-			return !(lhs == rhs);
-		}
-
-		public override string ToString()
-		{
-			return string.Format(System.Globalization.CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1})", x, y, z);
 		}
 	}
 
 	public struct Vector2
 	{
-		public const float kEpsilon = 1E-05f;
-
 		public float x;
 		public float y;
 
@@ -1790,114 +1625,7 @@ namespace UnityEngine
 			this.y = y;
 		}
 
-		public static Vector2 zero { get { return new Vector2(0f, 0f); } }
-		public static Vector2 one { get { return new Vector2(1f, 1f); } }
-		public static Vector2 up { get { return new Vector2(0f, 1f); } }
-		public static Vector2 right { get { return new Vector2(1f, 0f); } }
-
-		public float this[int index]
-		{
-			get
-			{
-				switch (index)
-				{
-					case 0: return x;
-					case 1: return y;
-					default: throw new IndexOutOfRangeException("Invalid Vector2 index!");
-				}
-			}
-			set
-			{
-				switch (index)
-				{
-					case 0: x = value; break;
-					case 1: y = value; break;
-					default: throw new IndexOutOfRangeException("Invalid Vector2 index!");
-				}
-			}
-		}
-
 		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y); } }
-		public float sqrMagnitude { get { return x * x + y * y; } }
-
-		public Vector2 normalized
-		{
-			get
-			{
-				Vector2 v = this;
-				v.Normalize();
-				return v;
-			}
-		}
-
-		public void Normalize()
-		{
-			float m = magnitude;
-			if (m > kEpsilon)
-			{
-				this = this / m;
-			}
-			else
-			{
-				this = zero;
-			}
-		}
-
-		public static float Dot(Vector2 lhs, Vector2 rhs)
-		{
-			return lhs.x * rhs.x + lhs.y * rhs.y;
-		}
-
-		public static float Distance(Vector2 a, Vector2 b)
-		{
-			return (a - b).magnitude;
-		}
-
-		public static Vector2 Lerp(Vector2 from, Vector2 to, float t)
-		{
-			t = Mathf.Clamp01(t);
-			return new Vector2(from.x + (to.x - from.x) * t, from.y + (to.y - from.y) * t);
-		}
-
-		public static Vector2 operator +(Vector2 a, Vector2 b)
-		{
-			return new Vector2(a.x + b.x, a.y + b.y);
-		}
-
-		public static Vector2 operator -(Vector2 a, Vector2 b)
-		{
-			return new Vector2(a.x - b.x, a.y - b.y);
-		}
-
-		public static Vector2 operator -(Vector2 a)
-		{
-			return new Vector2(-a.x, -a.y);
-		}
-
-		public static Vector2 operator *(Vector2 a, float d)
-		{
-			return new Vector2(a.x * d, a.y * d);
-		}
-
-		public static Vector2 operator *(float d, Vector2 a)
-		{
-			return new Vector2(a.x * d, a.y * d);
-		}
-
-		public static Vector2 operator /(Vector2 a, float d)
-		{
-			return new Vector2(a.x / d, a.y / d);
-		}
-
-		public static bool operator ==(Vector2 lhs, Vector2 rhs)
-		{
-			return (lhs - rhs).sqrMagnitude < kEpsilon * kEpsilon;
-		}
-
-		public static bool operator !=(Vector2 lhs, Vector2 rhs)
-		{
-			return !(lhs == rhs);
-		}
 
 		public static implicit operator Vector2(Vector3 v)
 		{
@@ -1907,11 +1635,6 @@ namespace UnityEngine
 		public static implicit operator Vector3(Vector2 v)
 		{
 			return new Vector3(v.x, v.y, 0f);
-		}
-
-		public override string ToString()
-		{
-			return string.Format(System.Globalization.CultureInfo.InvariantCulture, "({0:F1}, {1:F1})", x, y);
 		}
 	}
 
@@ -2125,21 +1848,6 @@ namespace UnityEngine
 			return Normalized(new Quaternion(wa * from.x + wb * to.x, wa * from.y + wb * to.y, wa * from.z + wb * to.z, wa * from.w + wb * to.w));
 		}
 
-		public static Quaternion Lerp(Quaternion from, Quaternion to, float t)
-		{
-			t = Mathf.Clamp01(t);
-			float sign = Dot(from, to) < 0f ? -1f : 1f;
-			float wa = 1f - t;
-			float wb = t * sign;
-			return Normalized(new Quaternion(wa * from.x + wb * to.x, wa * from.y + wb * to.y, wa * from.z + wb * to.z, wa * from.w + wb * to.w));
-		}
-
-		public static float Angle(Quaternion a, Quaternion b)
-		{
-			float d = Mathf.Min(Mathf.Abs(Dot(a, b)), 1f);
-			return (float)Math.Acos(d) * 2f * Mathf.Rad2Deg;
-		}
-
 		public static float Dot(Quaternion a, Quaternion b)
 		{
 			return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
@@ -2165,21 +1873,6 @@ namespace UnityEngine
 				(xy + wz) * point.x + (1f - (xx + zz)) * point.y + (yz - wx) * point.z,
 				(xz - wy) * point.x + (yz + wx) * point.y + (1f - (xx + yy)) * point.z);
 		}
-
-		public static bool operator ==(Quaternion lhs, Quaternion rhs)
-		{
-			return Dot(lhs, rhs) > 0.999999f;
-		}
-
-		public static bool operator !=(Quaternion lhs, Quaternion rhs)
-		{
-			return !(lhs == rhs);
-		}
-
-		public override string ToString()
-		{
-			return string.Format(System.Globalization.CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1}, {3:F1})", x, y, z, w);
-		}
 	}
 
 	public struct Matrix4x4
@@ -2200,19 +1893,6 @@ namespace UnityEngine
 		public float m13;
 		public float m23;
 		public float m33;
-
-		public static Matrix4x4 identity
-		{
-			get
-			{
-				Matrix4x4 m = new Matrix4x4();
-				m.m00 = 1f;
-				m.m11 = 1f;
-				m.m22 = 1f;
-				m.m33 = 1f;
-				return m;
-			}
-		}
 
 		public float this[int row, int column]
 		{
@@ -2345,16 +2025,6 @@ namespace UnityEngine
 			return r;
 		}
 
-		public Vector3 MultiplyPoint(Vector3 v)
-		{
-			float px = m00 * v.x + m01 * v.y + m02 * v.z + m03;
-			float py = m10 * v.x + m11 * v.y + m12 * v.z + m13;
-			float pz = m20 * v.x + m21 * v.y + m22 * v.z + m23;
-			float pw = m30 * v.x + m31 * v.y + m32 * v.z + m33;
-			pw = 1f / pw;
-			return new Vector3(px * pw, py * pw, pz * pw);
-		}
-
 		public Vector3 MultiplyPoint3x4(Vector3 v)
 		{
 			return new Vector3(
@@ -2393,16 +2063,6 @@ namespace UnityEngine
 		{
 			get { return m_Direction; }
 			set { m_Direction = value.normalized; }
-		}
-
-		public Vector3 GetPoint(float distance)
-		{
-			return m_Origin + m_Direction * distance;
-		}
-
-		public override string ToString()
-		{
-			return string.Format("Origin: {0}, Dir: {1}", m_Origin, m_Direction);
 		}
 	}
 
@@ -2479,29 +2139,9 @@ namespace UnityEngine
 			set { m_Height = value - m_YMin; }
 		}
 
-		public Vector2 center
-		{
-			get { return new Vector2(m_XMin + m_Width / 2f, m_YMin + m_Height / 2f); }
-			set
-			{
-				m_XMin = value.x - m_Width / 2f;
-				m_YMin = value.y - m_Height / 2f;
-			}
-		}
-
 		public bool Contains(Vector2 point)
 		{
 			return point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
-		}
-
-		public bool Contains(Vector3 point)
-		{
-			return point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
-		}
-
-		public override string ToString()
-		{
-			return string.Format(System.Globalization.CultureInfo.InvariantCulture, "(x:{0:F2}, y:{1:F2}, width:{2:F2}, height:{3:F2})", x, y, width, height);
 		}
 	}
 
@@ -2520,76 +2160,10 @@ namespace UnityEngine
 			this.a = a;
 		}
 
-		public Color(float r, float g, float b)
-		{
-			this.r = r;
-			this.g = g;
-			this.b = b;
-			this.a = 1f;
-		}
-
 		public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
 		public static Color black { get { return new Color(0f, 0f, 0f, 1f); } }
 		public static Color red { get { return new Color(1f, 0f, 0f, 1f); } }
-		public static Color green { get { return new Color(0f, 1f, 0f, 1f); } }
-		public static Color blue { get { return new Color(0f, 0f, 1f, 1f); } }
-		public static Color yellow { get { return new Color(1f, 0.921568632f, 0.0156862754f, 1f); } }
 		public static Color cyan { get { return new Color(0f, 1f, 1f, 1f); } }
-		public static Color clear { get { return new Color(0f, 0f, 0f, 0f); } }
-		public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f, 1f); } }
-		public static Color grey { get { return new Color(0.5f, 0.5f, 0.5f, 1f); } }
-
-		public static Color Lerp(Color a, Color b, float t)
-		{
-			t = Mathf.Clamp01(t);
-			return new Color(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t);
-		}
-
-		public static Color operator +(Color a, Color b)
-		{
-			return new Color(a.r + b.r, a.g + b.g, a.b + b.b, a.a + b.a);
-		}
-
-		public static Color operator -(Color a, Color b)
-		{
-			return new Color(a.r - b.r, a.g - b.g, a.b - b.b, a.a - b.a);
-		}
-
-		public static Color operator *(Color a, Color b)
-		{
-			return new Color(a.r * b.r, a.g * b.g, a.b * b.b, a.a * b.a);
-		}
-
-		public static Color operator *(Color a, float b)
-		{
-			return new Color(a.r * b, a.g * b, a.b * b, a.a * b);
-		}
-
-		public static Color operator *(float b, Color a)
-		{
-			return new Color(a.r * b, a.g * b, a.b * b, a.a * b);
-		}
-
-		public static Color operator /(Color a, float b)
-		{
-			return new Color(a.r / b, a.g / b, a.b / b, a.a / b);
-		}
-
-		public static bool operator ==(Color lhs, Color rhs)
-		{
-			Color d = lhs - rhs;
-			return d.r * d.r + d.g * d.g + d.b * d.b + d.a * d.a < 1E-05f * 1E-05f;
-		}
-
-		public static bool operator !=(Color lhs, Color rhs)
-		{
-			return !(lhs == rhs);
-		}
-
-		public override string ToString()
-		{
-			return string.Format(System.Globalization.CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
-		}
 	}
 
 	public struct Color32
@@ -2607,30 +2181,17 @@ namespace UnityEngine
 			this.a = a;
 		}
 
-		public static implicit operator Color32(Color c)
-		{
-			return new Color32((byte)(Mathf.Clamp01(c.r) * 255f), (byte)(Mathf.Clamp01(c.g) * 255f), (byte)(Mathf.Clamp01(c.b) * 255f), (byte)(Mathf.Clamp01(c.a) * 255f));
-		}
-
 		public static implicit operator Color(Color32 c)
 		{
 			return new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f);
-		}
-
-		public override string ToString()
-		{
-			return string.Format("RGBA({0}, {1}, {2}, {3})", r, g, b, a);
 		}
 	}
 
 	public struct Mathf
 	{
 		public const float PI = 3.14159274f;
-		public const float Infinity = float.PositiveInfinity;
-		public const float NegativeInfinity = float.NegativeInfinity;
 		public const float Deg2Rad = 0.0174532924f;
 		public const float Rad2Deg = 57.29578f;
-		public static readonly float Epsilon = float.Epsilon;
 
 		public static float Abs(float f)
 		{
@@ -2642,108 +2203,7 @@ namespace UnityEngine
 			return Math.Abs(value);
 		}
 
-		public static float Min(float a, float b)
-		{
-			return a < b ? a : b;
-		}
-
-		public static float Min(params float[] values)
-		{
-			if (values.Length == 0)
-			{
-				return 0f;
-			}
-			float m = values[0];
-			for (int i = 1; i < values.Length; i++)
-			{
-				if (values[i] < m)
-				{
-					m = values[i];
-				}
-			}
-			return m;
-		}
-
-		public static int Min(int a, int b)
-		{
-			return a < b ? a : b;
-		}
-
-		public static int Min(params int[] values)
-		{
-			if (values.Length == 0)
-			{
-				return 0;
-			}
-			int m = values[0];
-			for (int i = 1; i < values.Length; i++)
-			{
-				if (values[i] < m)
-				{
-					m = values[i];
-				}
-			}
-			return m;
-		}
-
-		public static float Max(float a, float b)
-		{
-			return a > b ? a : b;
-		}
-
-		public static float Max(params float[] values)
-		{
-			if (values.Length == 0)
-			{
-				return 0f;
-			}
-			float m = values[0];
-			for (int i = 1; i < values.Length; i++)
-			{
-				if (values[i] > m)
-				{
-					m = values[i];
-				}
-			}
-			return m;
-		}
-
-		public static int Max(int a, int b)
-		{
-			return a > b ? a : b;
-		}
-
-		public static int Max(params int[] values)
-		{
-			if (values.Length == 0)
-			{
-				return 0;
-			}
-			int m = values[0];
-			for (int i = 1; i < values.Length; i++)
-			{
-				if (values[i] > m)
-				{
-					m = values[i];
-				}
-			}
-			return m;
-		}
-
 		public static float Clamp(float value, float min, float max)
-		{
-			if (value < min)
-			{
-				value = min;
-			}
-			else if (value > max)
-			{
-				value = max;
-			}
-			return value;
-		}
-
-		public static int Clamp(int value, int min, int max)
 		{
 			if (value < min)
 			{
@@ -2776,53 +2236,9 @@ namespace UnityEngine
 			return a + d * Clamp01(t);
 		}
 
-		public static float MoveTowards(float current, float target, float maxDelta)
-		{
-			if (Abs(target - current) <= maxDelta)
-			{
-				return target;
-			}
-			return current + Sign(target - current) * maxDelta;
-		}
-
-		public static float Sin(float f)
-		{
-			return (float)Math.Sin(f);
-		}
-
-		public static float Cos(float f)
-		{
-			return (float)Math.Cos(f);
-		}
-
-		public static float Tan(float f)
-		{
-			return (float)Math.Tan(f);
-		}
-
 		public static float Atan2(float y, float x)
 		{
 			return (float)Math.Atan2(y, x);
-		}
-
-		public static float Sqrt(float f)
-		{
-			return (float)Math.Sqrt(f);
-		}
-
-		public static float Pow(float f, float p)
-		{
-			return (float)Math.Pow(f, p);
-		}
-
-		public static float Round(float f)
-		{
-			return (float)Math.Round(f);
-		}
-
-		public static int RoundToInt(float f)
-		{
-			return (int)Math.Round(f);
 		}
 
 		public static float Floor(float f)
@@ -2830,66 +2246,15 @@ namespace UnityEngine
 			return (float)Math.Floor(f);
 		}
 
-		public static int FloorToInt(float f)
-		{
-			return (int)Math.Floor(f);
-		}
-
-		public static float Ceil(float f)
-		{
-			return (float)Math.Ceiling(f);
-		}
-
-		public static int CeilToInt(float f)
-		{
-			return (int)Math.Ceiling(f);
-		}
-
-		public static float Sign(float f)
-		{
-			return f >= 0f ? 1f : -1f;
-		}
-
-		public static bool Approximately(float a, float b)
-		{
-			return Abs(b - a) < Max(1E-06f * Max(Abs(a), Abs(b)), Epsilon * 8f);
-		}
-
 		public static float Repeat(float t, float length)
 		{
 			return t - Floor(t / length) * length;
-		}
-
-		public static float PingPong(float t, float length)
-		{
-			t = Repeat(t, length * 2f);
-			return length - Abs(t - length);
-		}
-
-		public static float DeltaAngle(float current, float target)
-		{
-			float d = Repeat(target - current, 360f);
-			if (d > 180f)
-			{
-				d -= 360f;
-			}
-			return d;
 		}
 	}
 
 	public sealed class Random
 	{
 		private static readonly System.Random generator = new System.Random();
-
-		public static float value
-		{
-			get { return (float)generator.NextDouble(); }
-		}
-
-		public static float Range(float min, float max)
-		{
-			return min + (max - min) * (float)generator.NextDouble();
-		}
 
 		public static int Range(int min, int max)
 		{
@@ -2916,7 +2281,6 @@ namespace UnityEngine.UI
 	public class Text : Graphic
 	{
 		public string text { get; set; } = "";
-		public int fontSize { get; set; } = 14;
 	}
 
 	public class RawImage : Graphic

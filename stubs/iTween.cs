@@ -18,8 +18,7 @@ public class iTween : MonoBehaviour
         linear, spring,
         easeInBounce, easeOutBounce, easeInOutBounce,
         easeInBack, easeOutBack, easeInOutBack,
-        easeInElastic, easeOutElastic, easeInOutElastic,
-        punch
+        easeInElastic, easeOutElastic
     }
 
     public enum LoopType { none, loop, pingPong }
