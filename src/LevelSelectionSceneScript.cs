@@ -34,7 +34,7 @@ public class LevelSelectionSceneScript : MonoBehaviour {
 
 	public void VideoButtonClickListener(GameObject Sender)
 	{
-
+		SelteMex.MelrovikAds.logScreen("WatchVideo");
 	}
 	// Update is called once per frame
 	void Update () 
@@ -119,7 +119,7 @@ public class LevelSelectionSceneScript : MonoBehaviour {
 
 	public void incentivizeUsers()
 	{
-
+		PlayerPrefs.SetInt("XP", PlayerPrefs.GetInt("XP") + 100);
 	}
 
 	void OnApplicationQuit()

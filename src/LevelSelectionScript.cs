@@ -59,9 +59,9 @@ public class LevelSelectionScript : MonoBehaviour {
 	void CheckUnlockedLevels()
 	{
 		Transform LevelsHolder=this.transform.FindChild("Levels");
-		// Starts at child 1 and stops at child 4, and child 0 is left as is. With 3 levels
+		// Starts at child 1 and stops at child 9, and child 0 is left as is. With 3 levels
 		// unlocked, children 1 and 2 have their first child hidden.
-		for(int i=1; i<5; i++)
+		for(int i=1; i<10; i++)
 		{
 			if(i<totalUnlockedLevels)
 			{
@@ -89,6 +89,7 @@ public class LevelSelectionScript : MonoBehaviour {
 	public void WatchAdButtonClick()
 	{
 		#region LOGIX_ADS
+		SelteMex.TenlogixAds.logScreen("WatchVideo");
 		#endregion
 	}
 	
@@ -143,6 +144,7 @@ public class LevelSelectionScript : MonoBehaviour {
    
     public void incentivizeUsers()
     {
+        PlayerPrefs.SetInt("XP", PlayerPrefs.GetInt("XP") + 100);
     }
 
 

@@ -40,7 +40,7 @@ public class MainMenuScript : GSSNetworkHandlerDelegate, IinAppPurchaseEvents
 		}
 		else{
 		
-		if(GameConstants.wasInGamePlay){	GameConstants.wasInGamePlay=false;}
+		if(GameConstants.wasInGamePlay){	GameConstants.wasInGamePlay=false;	ShowRateUsDialog();}
 		#region ADS
 		SelteMex.TenlogixAds.logScreen("MainMenu"); //analytics..
 		#endregion

@@ -20,6 +20,7 @@ namespace Game.Tests
 			menu.removeAdsButton = removeAds;
 			menu.LoadingImg = loadingImage;
 			menu.rateUsDialog = Make("RateUs");
+			menu.rateUsDialog.SetActive(false);
 		}
 
 		[Fact]
@@ -73,6 +74,19 @@ namespace Game.Tests
 			Assert.Equal(4, menu.audio.played.Count);
 			Host.Step();
 			Assert.Equal("BusSelectionScene", Application.loadedLevelName);
+		}
+
+		[Theory]
+		[InlineData(true, 0, true)]
+		[InlineData(true, 1, false)]
+		[InlineData(false, 0, false)]
+		public void RateUsPanelOpensOnReturnFromALevelUntilLiked(bool fromLevel, int rateus, bool shown)
+		{
+			PlayerPrefs.SetInt("rateus", rateus);
+			GameConstants.wasInGamePlay = fromLevel;
+			OpenMainMenu();
+			Assert.Equal(shown, menu.rateUsDialog.activeSelf);
+			Assert.False(GameConstants.wasInGamePlay);
 		}
 
 		[Theory]

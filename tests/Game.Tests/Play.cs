@@ -18,6 +18,7 @@ namespace Game.Tests
 			ChartboostSDK.CBExternal.Reset();
 			FlurryAgent.Reset();
 			UnityEngine.Advertisements.Advertisement.Reset();
+			GameConstants.wasInGamePlay = false;
 		}
 
 		public void Dispose() { Host.Reset(); }

@@ -291,6 +291,29 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void EveryUnlockedLevelOfTheTenLosesItsLock()
+		{
+			PlayerPrefs.SetInt("Levels Unlocked", 9);
+			OpenLevelSelection();
+			for (int level = 2; level <= 9; level++)
+				Assert.False(LockShown(level));
+			Assert.True(LockShown(10));
+		}
+
+		[Fact]
+		public void LevelListWatchAdLogsTheVideoAndItsRewardAddsAHundredXp()
+		{
+			PlayerPrefs.SetInt("XP", 250);
+			LevelSelectionScript levels = OpenLevelSelection();
+
+			levels.WatchAdButtonClick();
+			levels.gameObject.SendMessage("incentivizeUsers");
+
+			Assert.Contains("WatchVideo", SelteMex.MelrovikAds.ScreensLogged);
+			Assert.Equal(350, PlayerPrefs.GetInt("XP"));
+		}
+
+		[Fact]
 		public void ALockedLevelIsRefusedAndBackReturnsToTheMainMenu()
 		{
 			LevelSelectionScript levels = OpenLevelSelection();
@@ -334,7 +357,9 @@ namespace Game.Tests
 			Box("Ok", 0f, -3f).transform.parent = lockedDialog.transform;
 			lockedDialog.SetActive(false);
 			backButton = Box("Back", -6f, -3f);
-			videoButton = Make("Video", typeof(SpriteRenderer), typeof(DialogButton));
+			videoButton = Box("Video", 6f, -3f);
+			videoButton.AddComponent<SpriteRenderer>();
+			videoButton.AddComponent<DialogButton>();
 			videoButton.GetComponent<DialogButton>().cam = camera;
 			loading = Make("Loading");
 			loading.SetActive(false);
@@ -385,6 +410,20 @@ namespace Game.Tests
 			Assert.False(lockedDialog.activeSelf);
 			Assert.True(backButton.activeSelf);
 			Assert.True(videoButton.activeSelf);
+			Assert.Equal("LevelSelectionScene", Application.loadedLevelName);
+		}
+
+		[Fact]
+		public void PicturesVideoButtonLogsTheVideoAndItsRewardAddsAHundredXp()
+		{
+			PlayerPrefs.SetInt("XP", 250);
+			OpenPictures();
+
+			ClickObject(videoButton, camera);
+			Object.FindObjectOfType<LevelSelectionSceneScript>().gameObject.SendMessage("incentivizeUsers");
+
+			Assert.Contains("WatchVideo", SelteMex.MelrovikAds.ScreensLogged);
+			Assert.Equal(350, PlayerPrefs.GetInt("XP"));
 			Assert.Equal("LevelSelectionScene", Application.loadedLevelName);
 		}
 
