@@ -69,7 +69,7 @@ namespace UnityEngine
 		public static Object[] FindObjectsOfType(Type type)
 		{
 			Object[] found = Engine.LiveObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components)
-				.Where(c => type.IsInstanceOfType(c) && !c.destroyed && (!(c is Behaviour b) || b.enabled)).Cast<Object>().ToArray();
+				.Where(c => type.IsInstanceOfType(c) && !c.destroyed).Cast<Object>().ToArray();
 			// Unity's array has the asked element type, so scripts may cast it (e.g. to AudioListener[]).
 			Object[] typed = (Object[])Array.CreateInstance(type, found.Length);
 			Array.Copy(found, typed, found.Length);
@@ -272,6 +272,7 @@ namespace UnityEngine
 		{
 			Vector3 p = position;
 			Quaternion r = rotation;
+			Vector3 s = WorldScale(this);
 			parentTransform?.children.Remove(this);
 			parentTransform = parent;
 			parent?.children.Add(this);
@@ -279,7 +280,16 @@ namespace UnityEngine
 			{
 				position = p;
 				rotation = r;
+				Vector3 ps = WorldScale(parent);
+				localScale = new Vector3(s.x / ps.x, s.y / ps.y, s.z / ps.z);
 			}
+		}
+		static Vector3 WorldScale(Transform t)
+		{
+			if (t == null)
+				return Vector3.one;
+			Vector3 p = WorldScale(t.parentTransform);
+			return new Vector3(t.localScale.x * p.x, t.localScale.y * p.y, t.localScale.z * p.z);
 		}
 		public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
 		public int childCount { get { return children.Count; } }
@@ -587,7 +597,7 @@ namespace UnityEngine
 		public float aspect { get { return pixelRect.width / pixelRect.height; } }
 
 		public static Camera main { get { return allCameras.FirstOrDefault(c => c.tag == "MainCamera"); } }
-		public static Camera[] allCameras { get { return FindObjectsOfType<Camera>(); } }
+		public static Camera[] allCameras { get { return FindObjectsOfType<Camera>().Where(c => c.enabled).ToArray(); } }
 
 		// Half extents of the view at distance 1 (perspective) or in world units (orthographic).
 		Vector2 HalfView
@@ -1272,13 +1282,14 @@ namespace UnityEngine
 				b.started = true;
 				Call(b, "Start");
 			});
-			ForEachBehaviour(b => b.running, b => Call(b, "FixedUpdate"));
-			ForEachBehaviour(b => b.running, b => Call(b, "Update"));
+			// A behaviour enabled or added after the Start pass waits for the next frame's Start.
+			ForEachBehaviour(b => b.running && b.started, b => Call(b, "FixedUpdate"));
+			ForEachBehaviour(b => b.running && b.started, b => Call(b, "Update"));
 			RunInvokes();
 			RunCoroutines();
-			ForEachBehaviour(b => b.running, b => Call(b, "LateUpdate"));
+			ForEachBehaviour(b => b.running && b.started, b => Call(b, "LateUpdate"));
 			Host.drawing = new List<GUIDraw>();
-			ForEachBehaviour(b => b.running, b => Call(b, "OnGUI"));
+			ForEachBehaviour(b => b.running && b.started, b => Call(b, "OnGUI"));
 			Host.drawn = Host.drawing;
 
 			foreach (KeyValuePair<Object, float> d in destroyQueue.Where(d => d.Value <= Time.time).ToList())

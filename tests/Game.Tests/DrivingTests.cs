@@ -296,6 +296,7 @@ namespace Game.Tests
 			ClickGui(345, 350);
 			Assert.False(Shown("Dialog_Pause"));
 			Assert.Equal(1f, Time.timeScale);
+			Assert.True(Level.MainCamera.GetComponent<AudioListener>().enabled);
 			Press(Level.Gas);
 			Assert.Equal(7.8f, Wheels[2].motorTorque, 3);
 		}

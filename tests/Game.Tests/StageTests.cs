@@ -31,7 +31,6 @@ namespace Game.Tests
 			GameObject b = Make(name, typeof(SpriteRenderer), typeof(BoxCollider));
 			b.transform.position = new Vector3(x, 100f, 10f);
 			DialogButton button = b.AddComponent<DialogButton>();
-			button.cam = hud;
 			button.MultiresPosition = button.MultiresScale = false;
 			b.SetActive(false);
 			return b;
@@ -256,6 +255,7 @@ namespace Game.Tests
 			Assert.True(play.isDocked);
 			Assert.Equal(new Vector3(30f, 1f, 0f), boat1.transform.position);
 			Assert.True(leftBase.activeSelf && rightBase.activeSelf);
+			Assert.Empty(Host.Errors);
 		}
 	
 		[Fact]

@@ -326,6 +326,7 @@ namespace Game.Tests
 			breaker.breakSounds = new[] { new AudioClip { name = "crack" } };
 			pane.transform.position = new Vector3(1, 2, 3);
 			pane.transform.rotation = Quaternion.Euler(0, 45, 0);
+			pane.transform.localScale = new Vector3(2, 3, 0.1f);
 
 			Host.Collide("Enter", pane.collider, Make("Truck", typeof(BoxCollider)).collider, pane.transform.position);
 			GameObject broken = GameObject.Find("BrokenGlass(Clone)");
@@ -334,6 +335,7 @@ namespace Game.Tests
 			Assert.True(Vector3.Distance(pane.transform.position, broken.transform.position) < 1e-4f);
 			Assert.Equal(45f, broken.transform.eulerAngles.y, 3);
 			Assert.Same(pane.transform, broken.transform.parent);
+			Assert.Equal(Vector3.one, broken.transform.localScale); // the window's world scale
 			Assert.Equal("crack", pane.audio.played.Single().name);
 			Host.Run(9.9f);
 			Assert.True(pane);
