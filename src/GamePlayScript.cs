@@ -634,6 +634,7 @@ public class GamePlayScript : MonoBehaviour {
 	{
 		print ("Before : " + Level_WorstTime [level - 4]);
 		Level_WorstTime [level - 4] = Level_WorstTime [level - 4] + (int)Time.timeSinceLevelLoad/4;
+		gameTimer.SetTimeDuration(4 * Level_WorstTime[level - 4]);
 		print ("After : " + Level_WorstTime [level - 4]);
 	}
 	public void CameraChange()
@@ -813,10 +814,10 @@ public class GamePlayScript : MonoBehaviour {
 	}
     private void Button_Restart_OnClick()
     {
-        Time.timeScale = 1;
         Play_ButtonClickSound();
         if (isGameOver)
         {
+            Time.timeScale = 1;
             loading.SetActive(true);
 			gameOverDialog.Hide();
             gameTimer.Pause();
@@ -836,6 +837,7 @@ public class GamePlayScript : MonoBehaviour {
 
 	private void Restart_Button_Yes_OnClick()
 	{
+        Time.timeScale = 1;
         loading.SetActive(true);
         Rotation.stopsteer = true;
 		Play_ButtonClickSound();
@@ -847,15 +849,14 @@ public class GamePlayScript : MonoBehaviour {
 		Play_ButtonClickSound();
 		restartDialog.Hide();
 		pauseDialog.Show();
-		Time.timeScale = 0;
 	}
 
     private void Button_MainMenu_OnClick()
     {
-        Time.timeScale = 1;
         Play_ButtonClickSound();
         if (isGameOver)
         {
+            Time.timeScale = 1;
             loading.SetActive(true);
 
             if (PlayerPrefs.GetInt("rateus", 0) != -1)
@@ -911,6 +912,7 @@ public class GamePlayScript : MonoBehaviour {
 
 	private void Exit_Button_Yes_OnClick()
 	{
+        Time.timeScale = 1;
         loading.SetActive(true);
 		Play_ButtonClickSound();
         if (PlayerPrefs.GetInt("rateus", 0) != -1)
@@ -930,7 +932,6 @@ public class GamePlayScript : MonoBehaviour {
 		Play_ButtonClickSound();
 		exitDialog.Hide();
 		pauseDialog.Show();
-		Time.timeScale = 0;
 	}
 	
 	private void PauseGame()

@@ -79,6 +79,8 @@ public class GameTimer : MonoBehaviour {
 
     public void Resume()
     {
+        // Only a paused timer, or the first Resume at the level start, takes off time.
+        if (!isPaused && paused_seconds != -1) return;
         isPaused = false;
 
         paused_seconds += (Time.timeSinceLevelLoad - start_paused_seconds);

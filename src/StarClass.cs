@@ -6,6 +6,7 @@ public class StarClass : MonoBehaviour {
 	public static int timeOfMissionCompleted = 0;
 
 	public static void starMethod(){
+		numberOfStars = 0;
 		
 		print ("Robin : " + Application.loadedLevelName + " Time : "+ timeOfMissionCompleted);
 		if(Application.loadedLevelName == "Level1"){

@@ -33,6 +33,7 @@ public class TimerScript : MonoBehaviour {
 		else if(timeOfLevel<=0)
 		{
 			gameOverDialog.SetActive(true);
+			CancelInvoke();
 		
 			GameObject.Find("UnityAds").SendMessage("ShowUnityVideo",SendMessageOptions.DontRequireReceiver);
 		}

@@ -229,29 +229,45 @@ namespace Game.Tests
 			Assert.Equal("00 : 27", HudTime);
 		}
 
-		[Fact]
-		public void TimerScriptShowsMinutesAndSecondsAndEndsTheLevelAtZero()
+		// A TimerScript counting the saved level time down, with its text and game over dialog.
+		static TimerScript StartTimerScript(int levelTime)
 		{
-			PlayerPrefs.SetInt("Level Time", 125);
-			Text text = null;
-			GameObject dialog = null;
+			PlayerPrefs.SetInt("Level Time", levelTime);
+			TimerScript timer = null;
 			Host.Build(() =>
 			{
-				text = Make("TimeText", typeof(Text)).GetComponent<Text>();
-				dialog = Make("GameOver");
+				GameObject dialog = Make("GameOver");
 				dialog.SetActive(false);
 				Make("UnityAds").AddComponent<UnityAdsSample>();
-				TimerScript timer = Make("Timer").AddComponent<TimerScript>();
-				timer.timerText = text;
+				timer = Make("Timer").AddComponent<TimerScript>();
+				timer.timerText = Make("TimeText", typeof(Text)).GetComponent<Text>();
 				timer.gameOverDialog = dialog;
 			});
 			Host.Step();
+			return timer;
+		}
+
+		[Fact]
+		public void TimerScriptShowsMinutesAndSecondsAndEndsTheLevelAtZero()
+		{
+			TimerScript timer = StartTimerScript(125);
+			Text text = timer.timerText;
+			GameObject dialog = timer.gameOverDialog;
 			Assert.Equal("2:04", text.text);
 			Host.Run(119f);
 			Assert.Equal("0:05", text.text);
 			Assert.False(dialog.activeSelf);
 			Host.Run(5f);
 			Assert.True(dialog.activeSelf);
+			Assert.Equal(1, UnityEngine.Advertisements.Advertisement.VideosShown);
+		}
+
+		[Fact]
+		public void TimerScriptStopsAtZero()
+		{
+			TimerScript timer = StartTimerScript(2);
+			Host.Run(6f);
+			Assert.True(timer.gameOverDialog.activeSelf);
 			Assert.Equal(1, UnityEngine.Advertisements.Advertisement.VideosShown);
 		}
 
@@ -319,6 +335,24 @@ namespace Game.Tests
 			ClickGui(320, 400);
 			Assert.Equal(new[] { "Level2", "Level2" }, Host.LoadedScenes);
 			Assert.NotSame(first, Level.Game);
+		}
+
+		[Theory]
+		[InlineData(300f, "Dialog_Restart", 400f, "Level2")]
+		[InlineData(200f, "Dialog_Exit", 385f, "MainMenu")]
+		public void TheClockStaysFrozenBehindAConfirmationAndItsYesRunsTheNextScene(float button, string dialog, float yes, string scene)
+		{
+			Drive();
+			PauseButton();
+			string hud = HudTime;
+			ClickGui(345, button);
+			Assert.True(Shown(dialog));
+			Host.Run(3f);
+			Assert.Equal(0f, Time.timeScale);
+			Assert.Equal(hud, HudTime);
+			ClickGui(320, yes);
+			Assert.Equal(scene, Application.loadedLevelName);
+			Assert.Equal(1f, Time.timeScale);
 		}
 
 		[Theory]

@@ -141,6 +141,17 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void ALevelWithNoStarRuleShowsNoStarsAfterOneWithStars()
+		{
+			Load(1);
+			FinishAt(100f);
+			Load(12);
+			FinishAt(100f);
+			Host.Run(1.3f);
+			Assert.Equal(0, StarsLit());
+		}
+
+		[Fact]
 		public void ReplayingKeepsTheUnlockAndTheBestTimeAndStarsAndAddsCashEachTime()
 		{
 			Load(1);

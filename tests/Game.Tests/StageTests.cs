@@ -478,20 +478,26 @@ namespace Game.Tests
 			Assert.True(sandLanes[2 - lane].transform.Find("Gray3").GetComponent<MeshRenderer>().enabled);
 		}
 	
-		[Fact]
-		public void ObjectivePanelHidesTheDrivingButtonsUntilItsOkStartsTheStage()
+		// Loads an objective level whose ObjScript hides the driving buttons behind the roller panel.
+		static ObjScript Objective(int level)
 		{
 			ObjScript obj = null;
-			GameObject panel = null;
-			Level.Load(5, () =>
+			Level.Load(level, () =>
 			{
-				panel = Make("RollerImage");
 				obj = Make("Objective").AddComponent<ObjScript>();
-				obj.RollerImageObj = panel;
+				obj.RollerImageObj = Make("RollerImage");
 				obj.RaceButton = Level.Gas; obj.BreakButton = Level.Break; obj.GearButton = Level.Gearlevel; obj.CameraButton = Level.CameraButton;
 				obj.Car1 = Level.Boats[2];
 			});
 			Host.Step(2);
+			return obj;
+		}
+
+		[Fact]
+		public void ObjectivePanelHidesTheDrivingButtonsUntilItsOkStartsTheStage()
+		{
+			ObjScript obj = Objective(5);
+			GameObject panel = obj.RollerImageObj;
 			Assert.False(Level.Gas.activeSelf || Level.Break.activeSelf || Level.Gearlevel.activeSelf || Level.CameraButton.activeSelf);
 			Level.Boats[0].GetComponent<Rotation>().enabled = false;
 			obj.ObjOK1R();
@@ -500,6 +506,30 @@ namespace Game.Tests
 			Assert.True(ObjScript.isGameStart);
 			Assert.True(Level.Boats[2].GetComponent<Rotation>().enabled && Level.Boats[0].GetComponent<Rotation>().enabled);
 			Assert.NotNull(Level.Boats[2].GetComponent<Rotation>().texture_steering);
+		}
+
+		[Fact]
+		public void TheObjectivesOkLengthensTheLimitThatTheLevelEndsOn()
+		{
+			ObjScript obj = Objective(9);
+			Host.Step(72, 0.25f);
+			obj.ObjOK1R(); // at 18 s Level9's worst time 22 becomes 26: 104 s
+			Host.Step(336, 0.25f);
+			Assert.Equal("00 : 01", Level.NewTimeText.GetComponent<UnityEngine.UI.Text>().text);
+			Assert.False(GamePlayScript.isGameOver);
+			Host.Step(12, 0.25f);
+			Assert.True(GamePlayScript.isGameOver);
+		}
+
+		[Fact]
+		public void AVehicleChangeKeepsTheLevelClockRunning()
+		{
+			Load();
+			Host.Step(72, 0.25f);
+			ToTruck();
+			Host.Run(3f);
+			Assert.Same(boat2, play.selectedCar);
+			Assert.Equal((int)Time.timeSinceLevelLoad - 2, UnityEngine.Object.FindObjectOfType<GameTimer>().GetElapsedTime());
 		}
 
 		[Fact]
