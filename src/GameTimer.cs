@@ -21,7 +21,7 @@ public class GameTimer : MonoBehaviour {
 
     Rect timebar_rect;
 
-    public GameTimer()
+    void Awake()
     {
         this.texture_gameplay_timebar_clock = (Texture2D)Resources.Load("GamePlay/timebar_clock", typeof(Texture2D));
         this.texture_gameplay_timebar = (Texture2D)Resources.Load("GamePlay/timebar", typeof(Texture2D));
@@ -116,7 +116,7 @@ public class GameTimer : MonoBehaviour {
 
         if (!isPaused)
         {
-            seconds = Time.timeSinceLevelLoad + start - paused_seconds;
+            seconds = Time.timeSinceLevelLoad - start - paused_seconds;
 
             return (int)seconds;
         }

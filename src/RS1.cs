@@ -20,7 +20,7 @@ public class RS1 : MonoBehaviour {
 
 		print("other name ? " + other);
 		
-		if(other.gameObject.name == "boat3")
+		if(other.gameObject.name == "boat3" && this.gameObject.name != "Lane2RollerGray")
 		{	
 			print("boat3 entered on L1");
 			Lane1SmallGray.transform.FindChild(this.gameObject.name).GetComponent<MeshRenderer>().enabled = false;

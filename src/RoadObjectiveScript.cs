@@ -118,7 +118,8 @@ public class RoadObjectiveScript : MonoBehaviour {
 				L1G10.GetComponent<BoxCollider> ().enabled = false;
 			
 				//Display "Small gray road patch (lane 2) " on the road
-				Lane2SmallGray.SetActive (true);
+				if (!Condition5Entered)
+					Lane2SmallGray.SetActive (true);
 			
 				if (Application.loadedLevelName == "Level3") { 
 					if (!Condition5Entered) {

@@ -16,7 +16,7 @@ public class RollerScript : MonoBehaviour
 	}
 	
 	void OnTriggerEnter(Collider other) {	
-	if (other.gameObject.name == "boat3")
+	if (other.gameObject.name == "boat3" && gameObject.name != "Lane2RollerGray")
 	{
 			print("boat3 entered on L1");
 			Lane1SmallGray.transform.FindChild(gameObject.name).GetComponent<MeshRenderer>().enabled = false;

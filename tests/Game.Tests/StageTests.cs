@@ -457,16 +457,31 @@ namespace Game.Tests
 		}
 
 		[Theory]
-		[InlineData(typeof(RollerScript), 1)]
-		[InlineData(typeof(RS1), 1)]
-		[InlineData(typeof(RS2), 2)]
-		[InlineData(typeof(RollerScrip2), 2)]
-		public void RollerPieceReplacesTheSameNamedSandPieceOfItsLaneOnlyUnderTheRoller(Type script, int lane)
+		[InlineData(3)]
+		[InlineData(5)]
+		public void OnLevelsThreeAndFiveTheFilledLaneOneOpensTheParkingAndLaneTwoStaysHidden(int level)
+		{
+			Load(level);
+			ToTruck();
+			Drive(boat2, lane1);
+			Host.Step(2);
+			Assert.True(parking.activeSelf);
+			Assert.False(lane2.activeSelf);
+		}
+
+		[Theory]
+		[InlineData(typeof(RollerScript), 1, "Gray3")]
+		[InlineData(typeof(RS1), 1, "Gray3")]
+		[InlineData(typeof(RollerScript), 2, "Lane2RollerGray")]
+		[InlineData(typeof(RS1), 2, "Lane2RollerGray")]
+		[InlineData(typeof(RS2), 2, "Gray3")]
+		[InlineData(typeof(RollerScrip2), 2, "Gray3")]
+		public void RollerPieceReplacesTheSameNamedSandPieceOfItsLaneOnlyUnderTheRoller(Type script, int lane, string name)
 		{
 			GameObject[] sandLanes = { Make("Lane1SmallGray"), Make("Lane2SmallGray") };
 			foreach (GameObject l in sandLanes)
-				Child(l, "Gray3", typeof(MeshRenderer));
-			GameObject piece = Make("Gray3", typeof(MeshRenderer), typeof(BoxCollider), script);
+				Child(l, name, typeof(MeshRenderer));
+			GameObject piece = Make(name, typeof(MeshRenderer), typeof(BoxCollider), script);
 			piece.GetComponent<MeshRenderer>().enabled = false;
 			script.GetField("Lane1SmallGray").SetValue(piece.GetComponent(script), sandLanes[0]);
 			script.GetField("Lane2SmallGray").SetValue(piece.GetComponent(script), sandLanes[1]);
@@ -474,8 +489,8 @@ namespace Game.Tests
 			Assert.False(piece.GetComponent<MeshRenderer>().enabled);
 			Touch(Make("boat3", typeof(BoxCollider)), piece);
 			Assert.True(piece.GetComponent<MeshRenderer>().enabled);
-			Assert.False(sandLanes[lane - 1].transform.Find("Gray3").GetComponent<MeshRenderer>().enabled);
-			Assert.True(sandLanes[2 - lane].transform.Find("Gray3").GetComponent<MeshRenderer>().enabled);
+			Assert.False(sandLanes[lane - 1].transform.Find(name).GetComponent<MeshRenderer>().enabled);
+			Assert.True(sandLanes[2 - lane].transform.Find(name).GetComponent<MeshRenderer>().enabled);
 		}
 	
 		// Loads an objective level whose ObjScript hides the driving buttons behind the roller panel.
@@ -529,7 +544,8 @@ namespace Game.Tests
 			ToTruck();
 			Host.Run(3f);
 			Assert.Same(boat2, play.selectedCar);
-			Assert.Equal((int)Time.timeSinceLevelLoad - 2, UnityEngine.Object.FindObjectOfType<GameTimer>().GetElapsedTime());
+			// The elapsed time is the one that its Toggle counts toward time up, which runs with the HUD from the load.
+			Assert.Equal((int)Time.timeSinceLevelLoad, UnityEngine.Object.FindObjectOfType<GameTimer>().GetElapsedTime());
 		}
 
 		[Fact]
