@@ -148,8 +148,7 @@ public class CarController : MonoBehaviour
 	/// <summary>
 	/// Repeats Start's setup, and also moves the gas, brake and gear objects to fixed offsets from
 	/// the right screen edge. It uses its own engine-power table and starts a silent idle loop at
-	/// once. Each call adds another AudioSource component, and carIdle_audio refers to the newest
-	/// one.
+	/// once, on the idle AudioSource that Start added, or on a new one before that.
 	/// </summary>
 	public void changeCarValues(){
 		this.GetComponent<Rigidbody>().centerOfMass = Center_of_Mass;
@@ -225,7 +224,8 @@ public class CarController : MonoBehaviour
 		sound_carIdle = (AudioClip)Resources.Load ("Sounds/Car Idle", typeof(AudioClip));
 		handleTexture = (Texture2D)Resources.Load ("handle", typeof(Texture2D));
 
-		carIdle_audio = this.transform.gameObject.AddComponent< AudioSource> ();
+		if (!carIdle_audio)
+			carIdle_audio = this.transform.gameObject.AddComponent< AudioSource> ();
 		carIdle_audio.clip = sound_carIdle;
 		carIdle_audio.playOnAwake = false;
 		carIdle_audio.rolloffMode = AudioRolloffMode.Linear;

@@ -110,7 +110,7 @@ public class Rotation : MonoBehaviour {
 						
 
 						OnDown(touch.position);
-						steeringTouchPoint = i;
+						steeringTouchPoint = touch.fingerId;
 					}
 					
 					if (touch.phase == TouchPhase.Moved && isInBounds(touch.position) && flag == false)
@@ -122,7 +122,7 @@ public class Rotation : MonoBehaviour {
 					}
 					else if (touch.phase == TouchPhase.Ended)
 					{
-						if (i == steeringTouchPoint)	
+						if (touch.fingerId == steeringTouchPoint)	
 						{					
 							OnUp();
 						}
@@ -130,7 +130,7 @@ public class Rotation : MonoBehaviour {
 					else if (touch.phase == TouchPhase.Canceled)
 					{
 
-						if (i == steeringTouchPoint)	
+						if (touch.fingerId == steeringTouchPoint)	
 							OnUp();		 		
 					}
 					
@@ -187,7 +187,7 @@ public class Rotation : MonoBehaviour {
 	void OnDrag(Vector2 touch)
 	{
 		
-		angle2 = GetAngleOfLineBetweenTwoPoints(new Vector2(stx + steeringRect.width / 2, Screen.height - sty - steeringRect.height / 2), p1);
+		angle2 = GetAngleOfLineBetweenTwoPoints(new Vector2(stx + steeringRect.width / 2, Screen.height - sty - steeringRect.height / 2), touch);
 		if (total > 270f)
 		{
 			total = 270f;

@@ -86,6 +86,17 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void SettingTheCarUpAgainSilencesItsOneIdleLoop()
+		{
+			Drive();
+			CarController car = Level.Car(1);
+			int sources = Level.Boats[0].GetComponents<AudioSource>().Length;
+			car.changeCarValues();
+			Assert.Equal(sources, Level.Boats[0].GetComponents<AudioSource>().Length);
+			Assert.All(Level.Boats[0].GetComponents<AudioSource>().Where(a => a.clip == car.carIdle_audio.clip), a => Assert.Equal(0f, a.volume));
+		}
+
+		[Fact]
 		public void OnAndroidTouchesWorkThePedalsAndLiftingEveryFingerClearsThem()
 		{
 			Host.Platform = RuntimePlatform.Android;
@@ -139,6 +150,33 @@ namespace Game.Tests
 			Assert.InRange(Wheels[0].steerAngle, 0.1f, Steer - 1f);
 			Host.Step(8);
 			Assert.Equal(0f, Wheels[0].steerAngle);
+		}
+
+		[Fact]
+		public void OnAndroidTheWheelSpringsBackWhenItsOwnFingerLiftsWhileAnotherHoldsTheGas()
+		{
+			Host.Platform = RuntimePlatform.Android;
+			Drive();
+			Vector2 gas = Level.OnScreen(Level.Gas), wheel = new Vector2(80, 206.67f);
+			Touch Finger(int id, Vector2 p, TouchPhase phase) { return new Touch { fingerId = id, position = p, phase = phase }; }
+			Host.SetTouches(Finger(1, gas, TouchPhase.Began));
+			Host.Step();
+			Host.SetTouches(Finger(1, gas, TouchPhase.Stationary), Finger(2, new Vector2(30, 186.67f), TouchPhase.Began));
+			Host.Step();
+			Host.SetTouches(Finger(1, gas, TouchPhase.Stationary), Finger(2, wheel, TouchPhase.Moved));
+			Host.Step(3);
+			Assert.Equal(65f / 18f, Wheels[0].steerAngle, 3);
+			// The gas finger lifts and comes back, so the wheel's finger is now the first touch.
+			Host.SetTouches(Finger(1, gas, TouchPhase.Ended), Finger(2, wheel, TouchPhase.Stationary));
+			Host.Step();
+			Host.SetTouches(Finger(2, wheel, TouchPhase.Stationary), Finger(3, gas, TouchPhase.Began));
+			Host.Step();
+			Host.SetTouches(Finger(2, wheel, TouchPhase.Ended), Finger(3, gas, TouchPhase.Stationary));
+			Host.Step();
+			Host.SetTouches(Finger(3, gas, TouchPhase.Stationary));
+			Host.Step(12);
+			Assert.Equal(0f, Wheels[0].steerAngle);
+			Assert.Equal(7.8f, Wheels[3].motorTorque, 3);
 		}
 
 		[Fact]
