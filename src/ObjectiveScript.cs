@@ -17,7 +17,7 @@ public class ObjectiveScript : MonoBehaviour {
 	/// level, ten in all.
 	/// </summary>
 	private int[] busStops = {1,1,4,6,3,3,6,6,9,15};
-	private int[] passengers = {1,0,0,0,0,0,0,0,0,0};
+	private int[] passengers = {10,0,0,0,0,0,0,0,0,0};
 
 	// Use this for initialization
 	void Start () {

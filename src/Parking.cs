@@ -1,7 +1,7 @@
 /*
  * Ends a level once the vehicle stays parked. Entering a GameOver-tagged trigger starts a
- * two-second countdown. When it runs out, the static Isparked flag is set and SetGameOverWithCrash
- * is sent with 1 to the GamePlay-tagged object.
+ * two-second countdown, and leaving it stops the countdown. When it runs out, the static Isparked
+ * flag is set and SetGameOverWithCrash is sent with 1 to the GamePlay-tagged object.
  */
 using UnityEngine;
 
@@ -9,7 +9,7 @@ public class Parking : MonoBehaviour {
 	bool StartDetection;
 	public static bool Isparked;
 	/// <summary>
-	/// Never reset, so a later trigger entry after expiry fires on the next frame.
+	/// Reset when the vehicle leaves the trigger, so the countdown starts over on its next entry.
 	/// </summary>
 	float Totaltime=2f;
 	// Use this for initialization
@@ -41,5 +41,13 @@ public class Parking : MonoBehaviour {
 			
 		}
 
+	}
+
+	void OnTriggerExit(Collider collider)
+	{
+		if(collider.gameObject.tag=="GameOver"){
+			StartDetection=false;
+			Totaltime=2f;
+		}
 	}
 }

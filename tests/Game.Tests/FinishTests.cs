@@ -365,11 +365,16 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void TheGameOverTriggerCompletesTheLevelTwoSecondsLaterAndOtherTriggersDoNot()
+		public void TheGameOverTriggerCompletesTheLevelAfterTwoSecondsInsideItAndOtherTriggersDoNot()
 		{
 			Load(1);
 			Host.Run(1f);
 			Host.Trigger("Enter", C(body), C(wall));
+			Host.Run(3f);
+			Assert.False(GamePlayScript.isGameOver);
+			Host.Trigger("Enter", C(body), C(parkingZone));
+			Host.Run(1f);
+			Host.Trigger("Exit", C(body), C(parkingZone));
 			Host.Run(3f);
 			Assert.False(GamePlayScript.isGameOver);
 

@@ -92,10 +92,12 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void ObjectiveScreenBackReturnsToLevelSelection()
+		public void ObjectiveScreenOfLevelOneStoresItsTenPickupsAndBackReturnsToLevelSelection()
 		{
 			ObjectiveScript screen = ObjectiveScreen();
 			Host.Step();
+			Assert.Equal("Pick 10 Policemen", PlayerPrefs.GetString("Objective"));
+			Assert.Equal(10, PlayerPrefs.GetInt("Passengers Count"));
 			screen.BackButtonClick();
 			Host.Step();
 			Assert.Equal("LevelSelectionScene", Application.loadedLevelName);
