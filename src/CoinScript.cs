@@ -90,7 +90,8 @@ public class CoinScript : MonoBehaviour{
         if (!IsCollided())
         {
             transform.parent.animation.Play("CoinCollisionAnimation");
-            audio.PlayOneShot(sound_coinGrab);
+            if (PlayerPrefs.GetInt("sound", 1) == 1)
+                audio.PlayOneShot(sound_coinGrab);
             Coin_Tick(1);
             SetCollided(true);
         }

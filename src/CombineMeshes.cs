@@ -25,7 +25,7 @@ public class CombineMeshes : MonoBehaviour {
 		MeshFilter[] meshFilters = GetComponentsInChildren<MeshFilter>();
 	
 		foreach(MeshFilter meshFilter in meshFilters){
-			if(meshFilter.sharedMesh == null){
+			if(meshFilter.sharedMesh == null || meshFilter.renderer == null || meshFilter.renderer.sharedMaterial == null){
 				continue;
 			}
 			

@@ -174,7 +174,8 @@ public class GamePlayScript : MonoBehaviour {
 
         this.transform.position = selectedCar.transform.position;
 
-        this.gameObject.AddComponent(typeof(AudioSource));
+        if (!GetComponent<AudioSource>())
+            this.gameObject.AddComponent(typeof(AudioSource));
         this.GetComponent<AudioSource>().rolloffMode = AudioRolloffMode.Linear;
 
         cars_array = new ArrayList();
@@ -183,6 +184,8 @@ public class GamePlayScript : MonoBehaviour {
         PlayerPrefs.SetInt("car1", 1);
 
 
+        Destroy(prefab_timer);
+        Destroy(prefab_game_timer);
         prefab_timer = new GameObject("Timer");
         prefab_timer.AddComponent("Timer");
 
@@ -215,7 +218,8 @@ public class GamePlayScript : MonoBehaviour {
         restartDialog.Restart_Button_Yes_OnClick += new ConfirmationRestartDialog.OnClickEvent(Restart_Button_Yes_OnClick);
         restartDialog.Restart_Button_No_OnClick += new ConfirmationRestartDialog.OnClickEvent(Restart_Button_No_OnClick);
 
-        this.transform.gameObject.AddComponent("SpritesheetAnimation");
+        if (!lifebar)
+            this.transform.gameObject.AddComponent("SpritesheetAnimation");
         lifebar = (SpritesheetAnimation)this.transform.gameObject.GetComponent("SpritesheetAnimation");
         lifebar.SetActive(false);
 
@@ -278,7 +282,8 @@ public class GamePlayScript : MonoBehaviour {
 
         this.transform.position = selectedCar.transform.position;
 
-        this.gameObject.AddComponent(typeof(AudioSource));
+        if (!GetComponent<AudioSource>())
+            this.gameObject.AddComponent(typeof(AudioSource));
         this.GetComponent<AudioSource>().rolloffMode = AudioRolloffMode.Linear;
 
         cars_array = new ArrayList();
@@ -287,6 +292,8 @@ public class GamePlayScript : MonoBehaviour {
         PlayerPrefs.SetInt("car1", 1);
 
 
+        Destroy(prefab_timer);
+        Destroy(prefab_game_timer);
         prefab_timer = new GameObject("Timer");
         prefab_timer.AddComponent("Timer");
 
@@ -319,7 +326,8 @@ public class GamePlayScript : MonoBehaviour {
         restartDialog.Restart_Button_Yes_OnClick += new ConfirmationRestartDialog.OnClickEvent(Restart_Button_Yes_OnClick);
         restartDialog.Restart_Button_No_OnClick += new ConfirmationRestartDialog.OnClickEvent(Restart_Button_No_OnClick);
 
-        this.transform.gameObject.AddComponent("SpritesheetAnimation");
+        if (!lifebar)
+            this.transform.gameObject.AddComponent("SpritesheetAnimation");
         lifebar = (SpritesheetAnimation)this.transform.gameObject.GetComponent("SpritesheetAnimation");
         lifebar.SetActive(false);
 
@@ -381,7 +389,8 @@ public class GamePlayScript : MonoBehaviour {
 
         this.transform.position = selectedCar.transform.position;
 
-        this.gameObject.AddComponent(typeof(AudioSource));
+        if (!GetComponent<AudioSource>())
+            this.gameObject.AddComponent(typeof(AudioSource));
         this.GetComponent<AudioSource>().rolloffMode = AudioRolloffMode.Linear;
 
         cars_array = new ArrayList();
@@ -390,6 +399,8 @@ public class GamePlayScript : MonoBehaviour {
         PlayerPrefs.SetInt("car1", 1);
 
 
+        Destroy(prefab_timer);
+        Destroy(prefab_game_timer);
         prefab_timer = new GameObject("Timer");
         prefab_timer.AddComponent("Timer");
 
@@ -422,7 +433,8 @@ public class GamePlayScript : MonoBehaviour {
         restartDialog.Restart_Button_Yes_OnClick += new ConfirmationRestartDialog.OnClickEvent(Restart_Button_Yes_OnClick);
         restartDialog.Restart_Button_No_OnClick += new ConfirmationRestartDialog.OnClickEvent(Restart_Button_No_OnClick);
 
-        this.transform.gameObject.AddComponent("SpritesheetAnimation");
+        if (!lifebar)
+            this.transform.gameObject.AddComponent("SpritesheetAnimation");
         lifebar = (SpritesheetAnimation)this.transform.gameObject.GetComponent("SpritesheetAnimation");
         lifebar.SetActive(false);
 

@@ -28,8 +28,8 @@ public class LevelsInitPos : MonoBehaviour {
 
 		if (levelNumber == 3)     // level 3
 		{
-			Truck.transform.localRotation = Quaternion.Euler (Truck.transform.localRotation.x, 
-			                                                  Truck.transform.localRotation.y,Truck.transform.localRotation.z);
+			Truck.transform.localRotation = Quaternion.Euler (Truck.transform.localEulerAngles.x, 
+			                                                  Truck.transform.localEulerAngles.y,Truck.transform.localEulerAngles.z);
 
 		}
 		
