@@ -9,6 +9,9 @@ public class DialogButton : MonoBehaviour
     //is button touch down
     bool isTouchDown;
 
+    //finger that pressed the button
+    int touchFinger;
+
     //is button has texture or not
     public	bool hasTexture;
 
@@ -146,6 +149,7 @@ public class DialogButton : MonoBehaviour
 
                             selected = transform;
                             isTouchDown = true;
+                            touchFinger = touch.fingerId;
 
                             if (!disabled)
                             {
@@ -168,7 +172,7 @@ public class DialogButton : MonoBehaviour
                 }
                 else if (touch.phase == TouchPhase.Ended)
                 {
-                    if (isTouchDown)
+                    if (isTouchDown && touch.fingerId == touchFinger)
                     {
                         isTouchDown = false;
 
@@ -256,7 +260,7 @@ public class DialogButton : MonoBehaviour
                     }
 
                         //fire event
-                        if (TouchUp_Click_Event != null)
+                        if (!disabled && TouchUp_Click_Event != null)
                             TouchUp_Click_Event(transform.gameObject);
 
                     }

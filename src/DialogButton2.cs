@@ -9,6 +9,9 @@ public class DialogButton2 : MonoBehaviour
     //is button touch down
     bool isTouchDown;
 
+    //finger that pressed the button
+    int touchFinger;
+
     //is button has texture or not
     public	bool	hasTexture;
 
@@ -145,6 +148,7 @@ public class DialogButton2 : MonoBehaviour
                                 
                                 selected = transform;
                                 isTouchDown = true;
+                                touchFinger = touch.fingerId;
                                 
                                 if (!disabled)
                                 {
@@ -167,7 +171,7 @@ public class DialogButton2 : MonoBehaviour
                     }
                     else if (touch.phase == TouchPhase.Ended)
                     {
-                        if (isTouchDown)
+                        if (isTouchDown && touch.fingerId == touchFinger)
                         {
                             isTouchDown = false;
                             
@@ -255,7 +259,7 @@ public class DialogButton2 : MonoBehaviour
                         }
 
                         //fire event
-                        if (TouchUp_Click_Event != null)
+                        if (!disabled && TouchUp_Click_Event != null)
                             TouchUp_Click_Event(transform.gameObject);
 
                     }

@@ -181,6 +181,39 @@ namespace Game.Tests
 		}
 
 		[Theory]
+		[InlineData(typeof(DialogButton))]
+		[InlineData(typeof(DialogButton2))]
+		public void ASpriteButtonClicksOnlyWhileEnabledAndOnlyForTheFingerThatPressedIt(System.Type type)
+		{
+			Camera("MainCamera");
+			Camera("HUDCamera");
+			GameObject b = Thing("Button", 0, 0, type);
+			b.tag = "Button";
+			int clicks = 0;
+			type.GetEvent("TouchUp_Click_Event").AddEventHandler(b.GetComponent(type), (System.Action<GameObject>)(g => clicks++));
+			Host.Step();
+			type.GetMethod("SetDisable").Invoke(b.GetComponent(type), new object[] { true });
+			Tap(b);
+			Assert.Equal(0, clicks);
+			type.GetMethod("SetDisable").Invoke(b.GetComponent(type), new object[] { false });
+			Tap(b);
+			Assert.Equal(1, clicks);
+
+			Host.Platform = RuntimePlatform.Android;
+			Vector2 on = UnityEngine.Camera.main.WorldToScreenPoint(b.transform.position), off = new Vector2(1, 1);
+			Host.SetTouches(new Touch { fingerId = 1, position = on, phase = TouchPhase.Began });
+			Host.Step();
+			Host.SetTouches(new Touch { fingerId = 1, position = on, phase = TouchPhase.Stationary }, new Touch { fingerId = 2, position = off, phase = TouchPhase.Began });
+			Host.Step();
+			Host.SetTouches(new Touch { fingerId = 1, position = on, phase = TouchPhase.Stationary }, new Touch { fingerId = 2, position = off, phase = TouchPhase.Ended });
+			Host.Step();
+			Assert.Equal(1, clicks);
+			Host.SetTouches(new Touch { fingerId = 1, position = on, phase = TouchPhase.Ended });
+			Host.Step();
+			Assert.Equal(2, clicks);
+		}
+
+		[Theory]
 		[InlineData(false)]
 		[InlineData(true)]
 		public void ThirdMenuRemoveAdsPurchaseHidesTheButtonOnlyWhenPaid(bool paid)
