@@ -37,7 +37,10 @@ public class MainMenuButtonScript : MonoBehaviour,IinAppPurchaseEvents
     }
     void RemoveAdsButtonUpClickListener(GameObject Sender)
     {
-        AndroidInAppPurchases.PurchaseItem("srb_removeads", this);
+        if (!MainMenuSceneScript.disableButtons)
+        {
+            AndroidInAppPurchases.PurchaseItem("srb_removeads", this);
+        }
     }
 
     void MoreAppsButtonClickListener(GameObject Sender)

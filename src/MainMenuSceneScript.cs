@@ -111,6 +111,7 @@ public class MainMenuSceneScript : PELDERIXNetworkHandlerDelegate
 	{
 		print ("check click");
         audio.PlayOneShot(sound_touch);
+		Application.LoadLevel(1);
 	}
 	
 	void Feedback_ButtonClick()

@@ -127,6 +127,7 @@ namespace Game.Tests
 			Assert.Equal(rateus, PlayerPrefs.GetInt("rateus"));
 			Tap(play);
 			Assert.True(Touched());
+			Assert.Equal(1, Application.loadedLevel);
 		}
 
 		[Fact]
@@ -140,8 +141,7 @@ namespace Game.Tests
 			Tap(tilt);
 			Assert.False(panel.activeSelf);
 			Assert.Equal(1, PlayerPrefs.GetInt("steering"));
-			Tap(play);
-			Assert.True(Touched());
+			Assert.False(MainMenuSceneScript.disableButtons);
 			Tap(settings);
 			Tap(steering);
 			Assert.False(panel.activeSelf);
