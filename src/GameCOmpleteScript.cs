@@ -66,7 +66,7 @@ public class GameCompleteScript : MonoBehaviour
 
         else if (temp == 3)
             GameConstants.sceneToLoad = "Level9";
-        
+        else
             GameConstants.sceneToLoad = "LevelSelectionScene";
 
 

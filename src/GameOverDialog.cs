@@ -235,9 +235,9 @@ public class GameOverDialog
             button_restart.label.fontSize =(int)(Utils.getY(25));
             GUI.Label(new Rect(Utils.getX(300), Utils.getY(190), Utils.getX(200), Utils.getY(100)),PlayerPrefs.GetInt("cash_level"+((Application.loadedLevel)-4))+"");
             GUI.Label(new Rect(Utils.getX(380), Utils.getY(240), Utils.getY(200), Utils.getY(100)), PlayerPrefs.GetInt("coins_level" + ((Application.loadedLevel)-4))+"");
-		    GUI.DrawTexture(new Rect(Utils.getX(170), Utils.getY(320), Utils.getX(100), Utils.getY(100)), star);
-            GUI.DrawTexture(new Rect(Utils.getX(200), Utils.getY(320), Utils.getX(100), Utils.getY(100)), star);
-            GUI.DrawTexture(new Rect(Utils.getX(220), Utils.getY(320), Utils.getX(100), Utils.getY(100)), star);
+		    GUI.DrawTexture(new Rect(Utils.getX(170), Utils.getY(320), Utils.getX(100), Utils.getY(100)), stars[0]);
+            GUI.DrawTexture(new Rect(Utils.getX(200), Utils.getY(320), Utils.getX(100), Utils.getY(100)), stars[1]);
+            GUI.DrawTexture(new Rect(Utils.getX(220), Utils.getY(320), Utils.getX(100), Utils.getY(100)), stars[2]);
             Debug.Log("displaying stars");
             GUI.Label(new Rect(Utils.getX(420), Utils.getY(190), Utils.getX(200), Utils.getY(100)),PlayerPrefs.GetString("time"));
             GUI.skin = leaderBoard;

@@ -151,5 +151,16 @@ namespace Game.Tests
 			Assert.Empty(Host.Drawn);
 			Assert.Empty(Host.Errors);
 		}
+
+		[Fact]
+		public void GameOverDialogDrawsAsManyFullStarsAsTheLevelEarned()
+		{
+			var d = new GameOverDialog();
+			Script<Owner>("Owner", o => o.draw = d.OnGUI);
+			d.Show(1, 1);
+			Host.Step();
+			Assert.Equal(new[] { "texture_star1", "texture_star2", "texture_star2" },
+				Host.Drawn.Where(g => g.kind == "Texture" && g.texture.name.StartsWith("texture_star")).Select(g => g.texture.name));
+		}
 	}
 }

@@ -103,10 +103,12 @@ namespace Game.Tests
 			Assert.Equal("LevelSelectionScene", Application.loadedLevelName);
 		}
 
-		[Fact]
-		public void LevelCompletePanelUnlocksNextLevelAddsXpFreezesTimeAsksAdAndNextGoesToLevelSelection()
+		[Theory]
+		[InlineData(3, "Level9")]              // the next level's scene, by the level just won
+		[InlineData(5, "LevelSelectionScene")] // past the levels that have a scene of their own
+		public void LevelCompletePanelUnlocksNextLevelAddsXpFreezesTimeAsksAdAndNextGoesOn(int level, string next)
 		{
-			PlayerPrefs.SetInt("Selected Level", 3);
+			PlayerPrefs.SetInt("Selected Level", level);
 			PlayerPrefs.SetInt("Levels Unlocked", 3);
 			PlayerPrefs.SetInt("XP", 500);
 			PlayerPrefs.SetString("Objective", "Kill 4 Hunters");
@@ -122,11 +124,11 @@ namespace Game.Tests
 
 			panel.NextButtonClick();
 			Assert.Equal(1f, Time.timeScale);
-			Assert.Equal(4, PlayerPrefs.GetInt("Selected Level"));
+			Assert.Equal(level + 1, PlayerPrefs.GetInt("Selected Level"));
 			Assert.True(GameConstants.wasInGamePlay);
 			Assert.Single(root.audio.played);
 			Host.Step(2);
-			Assert.Equal(new[] { "Level3", "Loading", "LevelSelectionScene" }, Host.LoadedScenes);
+			Assert.Equal(new[] { "Level3", "Loading", next }, Host.LoadedScenes);
 		}
 
 		[Theory]
