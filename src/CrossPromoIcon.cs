@@ -38,7 +38,7 @@ public class CrossPromoIcon : MonoBehaviour {
 		
 		print(www.texture.name);
 
-		if(HasConnection()	)
+		if(www.error == null && HasConnection()	)
 		{
 			crossPromoIconImage.texture = www.texture;
 			crossPromoIconImage.enabled = true;

@@ -85,7 +85,7 @@ public class Utils
 	public static float getMultiObjectY(Transform obj)
 	{
 		float tempy = obj.localScale.y;
-		float newScaleY = (tempy * 960f / 640f) * Screen.width / Screen.height;
+		float newScaleY = (tempy * 960f / 640f) * Screen.height / Screen.width;
 		return newScaleY;
 	}
 

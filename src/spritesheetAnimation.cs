@@ -40,6 +40,8 @@ public class SpritesheetAnimation : MonoBehaviour {
 	public void Animate (int animation_round, GameObject prefab_timer)
 	{
 		totalAnimationRounds = animation_round;
+		if (timeGameObject)
+			Destroy (timeGameObject);
 		timeGameObject = (GameObject) Instantiate (prefab_timer, Vector3.zero, Quaternion.identity);
 		time = (Timer ) timeGameObject.GetComponent("Timer");
 		time.SetTimeDuration (0.2f);

@@ -728,6 +728,8 @@ namespace UnityEngine
 			Host.requestedUrls.Add(url);
 		}
 		public string url { get; private set; }
+		// No request is made here, so every download ends with an error.
+		public string error { get { return "Could not resolve host"; } }
 		public Texture2D texture { get { return new Texture2D(8, 8) { name = "" }; } }
 	}
 
