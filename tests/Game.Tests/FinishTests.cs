@@ -1,5 +1,5 @@
-// Jobs 21-24: level complete (stars, cash, unlock, best time, bonus box, dialog, Next), crash, collision fine and
-// the parking finish, on the level scene of Level.cs plus the parts these scripts need on boat1.
+// Level complete (stars, cash, unlock, best time, bonus box, dialog, Next), crash, collision fine and the
+// parking finish, on the level scene of Level.cs plus the parts these scripts need on boat1.
 using System.Linq;
 using UnityEngine;
 using Xunit;

@@ -33,7 +33,7 @@ namespace Game.Tests
 
 		static Sprite MakeSprite(string name) { return UnityEngine.Sprite.Create(new Texture2D(96, 64) { name = name }, new Rect(0, 0, 96, 64), new Vector2(0.5f, 0.5f)); }
 
-		// Job 28 coins
+		// Coins
 		[Fact]
 		public void TouchedCoinTicksOncePlaysItsSoundsAndShrinksAway()
 		{
@@ -77,7 +77,7 @@ namespace Game.Tests
 			Assert.False(holder.activeSelf);
 		}
 
-		// Job 29 traffic
+		// Traffic
 		[Fact]
 		public void TrafficDrivesOnAClearRoadAndHoldsTheSpawnerWhileBlocked()
 		{
@@ -145,7 +145,7 @@ namespace Game.Tests
 			Assert.InRange(UnityEngine.Object.FindObjectsOfType<Transform>().Count(t => t.name == "Trail(Clone)"), 60, 62);
 		}
 
-		// Job 31 world behaviours (and job 29 lookAtDestination)
+		// World behaviours (and the traffic's lookAtDestination)
 		[Fact]
 		public void TruckStartsAtTheSelectedLevelAndTheArrowLooksAtItsGoal()
 		{
@@ -172,7 +172,7 @@ namespace Game.Tests
 			Assert.True(Vector3.Distance(new Vector3(0.6f, 0, 0.8f), arrow.transform.forward) < 1e-3f);
 		}
 
-		// Job 30 health
+		// Health
 		[Fact]
 		public void TwentyHitsFillTheDamageBarBlowUpTheBusAndShowGameOver()
 		{
