@@ -548,7 +548,7 @@ public class GamePlayScript : MonoBehaviour {
         label = GameObject.Find("Label");
         print("current level ??"+level);
         GUITexture tt = (GUITexture)label.GetComponent(typeof(GUITexture));
-        tt.texture = (Texture)(Texture2D)Resources.Load("Names/l" + (level - 3), typeof(Texture2D));
+        tt.texture = (Texture2D)Resources.Load("Names/l" + (level - 3), typeof(Texture2D));
         Level_BestTime = new int[] { 15, 18, 20, 23, 18, 18, 25, 20, 26, 19, 34, 42, 30, 42, 42, 32, 23, 28, 44, 34 };
         Level_WorstTime = new int[] { 40, 25, 37, 32, 32, 65, 70, 38, 22, 70, 50, 50, 60, 120, 120, 120, 60, 60, 120, 120 };
         CoinDelay_Array = new int[] { 10, 10, 10, 10, 10, 17, 20, 17, 18, 15, 23, 21, 20, 21, 30, 35, 18, 20, 27, 27 };

@@ -55,19 +55,19 @@ public class StarClass : MonoBehaviour {
 	static void level1()
 	{
 		if(timeOfMissionCompleted <= 128){
-			int temp1 = (int) PlayerPrefs.GetInt("Level1Stars");
+			int temp1 = PlayerPrefs.GetInt("Level1Stars");
 			if(temp1<3)
 			PlayerPrefs.SetInt("Level1Stars",3);
 			numberOfStars = 3;
 		}
 		else if(timeOfMissionCompleted <= 138){
-			int temp1 = (int) PlayerPrefs.GetInt("Level1Stars");
+			int temp1 = PlayerPrefs.GetInt("Level1Stars");
 			if(temp1<2)
 			PlayerPrefs.SetInt("Level1Stars",2);
 			numberOfStars = 2;
 		}
 		else{
-			int temp1 = (int) PlayerPrefs.GetInt("Level1Stars");
+			int temp1 = PlayerPrefs.GetInt("Level1Stars");
 			if(temp1<1)
 			PlayerPrefs.SetInt("Level1Stars",1);
 			numberOfStars = 1;
@@ -77,19 +77,19 @@ public class StarClass : MonoBehaviour {
 	static void level2()
 	{
 		if(timeOfMissionCompleted <= 103){
-			int temp1 = (int) PlayerPrefs.GetInt("Level2Stars");
+			int temp1 = PlayerPrefs.GetInt("Level2Stars");
 			if(temp1<3)
 			PlayerPrefs.SetInt("Level2Stars",3);
 			numberOfStars = 3;
 		}
 		else if(timeOfMissionCompleted <= 118){
-			int temp1 = (int) PlayerPrefs.GetInt("Level2Stars");
+			int temp1 = PlayerPrefs.GetInt("Level2Stars");
 			if(temp1<2)
 			PlayerPrefs.SetInt("Level2Stars",2);
 			numberOfStars = 2;
 		}
 		else{
-			int temp1 = (int) PlayerPrefs.GetInt("Level2Stars");
+			int temp1 = PlayerPrefs.GetInt("Level2Stars");
 			if(temp1<1)
 			PlayerPrefs.SetInt("Level2Stars",1);
 			numberOfStars = 1;
@@ -99,19 +99,19 @@ public class StarClass : MonoBehaviour {
 	static void level3()
 	{
 		if(timeOfMissionCompleted <= 113){
-			int temp1 = (int) PlayerPrefs.GetInt("Level3Stars");
+			int temp1 = PlayerPrefs.GetInt("Level3Stars");
 			if(temp1<3)
 			PlayerPrefs.SetInt("Level3Stars",3);
 			numberOfStars = 3;
 		}
 		else if(timeOfMissionCompleted <= 133){
-			int temp1 = (int) PlayerPrefs.GetInt("Level3Stars");
+			int temp1 = PlayerPrefs.GetInt("Level3Stars");
 			if(temp1<2)
 			PlayerPrefs.SetInt("Level3Stars",2);
 			numberOfStars = 2;
 		}
 		else{
-			int temp1 = (int) PlayerPrefs.GetInt("Level3Stars");
+			int temp1 = PlayerPrefs.GetInt("Level3Stars");
 			if(temp1<1)
 			PlayerPrefs.SetInt("Level3Stars",1);
 			numberOfStars = 1;
@@ -121,19 +121,19 @@ public class StarClass : MonoBehaviour {
 	static void level4()
 	{
 		if(timeOfMissionCompleted <= 93){
-			int temp1 = (int) PlayerPrefs.GetInt("Level4Stars");
+			int temp1 = PlayerPrefs.GetInt("Level4Stars");
 			if(temp1<3)
 			PlayerPrefs.SetInt("Level4Stars",3);
 			numberOfStars = 3;
 		}
 		else if(timeOfMissionCompleted <= 108){
-			int temp1 = (int) PlayerPrefs.GetInt("Level4Stars");
+			int temp1 = PlayerPrefs.GetInt("Level4Stars");
 			if(temp1<2)
 			PlayerPrefs.SetInt("Level4Stars",2);
 			numberOfStars = 2;
 		}
 		else{
-			int temp1 = (int) PlayerPrefs.GetInt("Level4Stars");
+			int temp1 = PlayerPrefs.GetInt("Level4Stars");
 			if(temp1<1)
 			PlayerPrefs.SetInt("Level4Stars",1);
 			numberOfStars = 1;
@@ -143,19 +143,19 @@ public class StarClass : MonoBehaviour {
 	static void level5()
 	{
 		if(timeOfMissionCompleted <= 93){
-			int temp1 = (int) PlayerPrefs.GetInt("Level5Stars");
+			int temp1 = PlayerPrefs.GetInt("Level5Stars");
 			if(temp1<=3)
 			PlayerPrefs.SetInt("Level5Stars",3);
 			numberOfStars = 3;
 		}
 		else if(timeOfMissionCompleted <= 108){
-			int temp1 = (int) PlayerPrefs.GetInt("Level5Stars");
+			int temp1 = PlayerPrefs.GetInt("Level5Stars");
 			if(temp1<2)
 			PlayerPrefs.SetInt("Level5Stars",2);
 			numberOfStars = 2;
 		}
 		else{
-			int temp1 = (int) PlayerPrefs.GetInt("Level5Stars");
+			int temp1 = PlayerPrefs.GetInt("Level5Stars");
 			if(temp1<1)
 			PlayerPrefs.SetInt("Level5Stars",1);
 			numberOfStars = 1;
@@ -165,19 +165,19 @@ public class StarClass : MonoBehaviour {
 	static void level6()
 	{
 		if(timeOfMissionCompleted <= 243){
-			int temp1 = (int) PlayerPrefs.GetInt("Level6Stars");
+			int temp1 = PlayerPrefs.GetInt("Level6Stars");
 			if(temp1<3)
 			PlayerPrefs.SetInt("Level6Stars",3);
 			numberOfStars = 3;
 		}
 		else if(timeOfMissionCompleted <= 263){
-			int temp1 = (int) PlayerPrefs.GetInt("Level6Stars");
+			int temp1 = PlayerPrefs.GetInt("Level6Stars");
 			if(temp1<2)
 			PlayerPrefs.SetInt("Level6Stars",2);
 			numberOfStars = 2;
 		}
 		else{
-			int temp1 = (int) PlayerPrefs.GetInt("Level6Stars");
+			int temp1 = PlayerPrefs.GetInt("Level6Stars");
 			if(temp1<1)
 			PlayerPrefs.SetInt("Level6Stars",1);
 			numberOfStars = 1;
@@ -187,19 +187,19 @@ public class StarClass : MonoBehaviour {
 	static void level7()
 	{
 		if(timeOfMissionCompleted <= 263){
-			int temp1 = (int) PlayerPrefs.GetInt("Level7Stars");
+			int temp1 = PlayerPrefs.GetInt("Level7Stars");
 			if(temp1<3)
 			PlayerPrefs.SetInt("Level7Stars",3);
 			numberOfStars = 3;
 		}
 		else if(timeOfMissionCompleted <= 273){
-			int temp1 = (int) PlayerPrefs.GetInt("Level7Stars");
+			int temp1 = PlayerPrefs.GetInt("Level7Stars");
 			if(temp1<2)
 			PlayerPrefs.SetInt("Level7Stars",2);
 			numberOfStars = 2;
 		}
 		else{
-			int temp1 = (int) PlayerPrefs.GetInt("Level7Stars");
+			int temp1 = PlayerPrefs.GetInt("Level7Stars");
 			if(temp1<1)
 			PlayerPrefs.SetInt("Level7Stars",1);
 			numberOfStars = 1;
@@ -209,19 +209,19 @@ public class StarClass : MonoBehaviour {
 	static void level8()
 	{
 		if(timeOfMissionCompleted <= 128){
-			int temp1 = (int) PlayerPrefs.GetInt("Level8Stars");
+			int temp1 = PlayerPrefs.GetInt("Level8Stars");
 			if(temp1<3)
 			PlayerPrefs.SetInt("Level8Stars",3);
 			numberOfStars = 3;
 		}
 		else if(timeOfMissionCompleted <= 138){
-			int temp1 = (int) PlayerPrefs.GetInt("Level8Stars");
+			int temp1 = PlayerPrefs.GetInt("Level8Stars");
 			if(temp1<2)
 			PlayerPrefs.SetInt("Level8Stars",2);
 			numberOfStars = 2;
 		}
 		else{
-			int temp1 = (int) PlayerPrefs.GetInt("Level8Stars");
+			int temp1 = PlayerPrefs.GetInt("Level8Stars");
 			if(temp1<1)
 			PlayerPrefs.SetInt("Level8Stars",1);
 			numberOfStars = 1;
@@ -231,19 +231,19 @@ public class StarClass : MonoBehaviour {
 	static void level9()
 	{
 		if(timeOfMissionCompleted <= 73){
-			int temp1 = (int) PlayerPrefs.GetInt("Level9Stars");
+			int temp1 = PlayerPrefs.GetInt("Level9Stars");
 			if(temp1<3)
 			PlayerPrefs.SetInt("Level9Stars",3);
 			numberOfStars = 3;
 		}
 		else if(timeOfMissionCompleted <= 83){
-			int temp1 = (int) PlayerPrefs.GetInt("Level9Stars");
+			int temp1 = PlayerPrefs.GetInt("Level9Stars");
 			if(temp1<2)
 			PlayerPrefs.SetInt("Level9Stars",2);
 			numberOfStars = 2;
 		}
 		else{
-			int temp1 = (int) PlayerPrefs.GetInt("Level9Stars");
+			int temp1 = PlayerPrefs.GetInt("Level9Stars");
 			if(temp1<1)
 			PlayerPrefs.SetInt("Level9Stars",1);
 			numberOfStars = 1;
@@ -253,19 +253,19 @@ public class StarClass : MonoBehaviour {
 	static void level10()
 	{
 		if(timeOfMissionCompleted <= 263){
-			int temp1 = (int) PlayerPrefs.GetInt("Level10Stars");
+			int temp1 = PlayerPrefs.GetInt("Level10Stars");
 			if(temp1<3)
 			PlayerPrefs.SetInt("Level10Stars",3);
 			numberOfStars = 3;
 		}
 		else if(timeOfMissionCompleted <= 273){
-			int temp1 = (int) PlayerPrefs.GetInt("Level10Stars");
+			int temp1 = PlayerPrefs.GetInt("Level10Stars");
 			if(temp1<2)
 			PlayerPrefs.SetInt("Level10Stars",2);
 			numberOfStars = 2;
 		}
 		else{
-			int temp1 = (int) PlayerPrefs.GetInt("Level10Stars");
+			int temp1 = PlayerPrefs.GetInt("Level10Stars");
 			if(temp1<1)
 			PlayerPrefs.SetInt("Level10Stars",1);
 			numberOfStars = 1;

@@ -3,10 +3,10 @@ using UnityEngine;
 public class StarScriptHandler : MonoBehaviour {
 	public GameObject[] stars;
 	void Start () {
-		int total_levels = (int) PlayerPrefs.GetInt("levels");
+		int total_levels = PlayerPrefs.GetInt("levels");
 
 		for (int i = 0 ; i < stars.Length; i++) {
-			int temp3 = (int) PlayerPrefs.GetInt("Level" + (i+1) + "Stars");
+			int temp3 = PlayerPrefs.GetInt("Level" + (i+1) + "Stars");
 			if(temp3 == 3){
 				stars[i].transform.GetChild(0).GetComponent<SpriteRenderer>().enabled = true;
 				stars[i].transform.GetChild(1).GetComponent<SpriteRenderer>().enabled = true;

@@ -685,7 +685,7 @@ public class SwitchCarScript : MonoBehaviour {
     IEnumerator GameOverFor12()
     {
         yield return new WaitForSeconds(2f);
-        GameObject.FindWithTag("GamePlay").SendMessage("SetGameOverWithCrash", (int)1);
+        GameObject.FindWithTag("GamePlay").SendMessage("SetGameOverWithCrash", 1);
     }
     IEnumerator SwitchDelayAnimation()
     {
