@@ -5,7 +5,7 @@ public class CollisionDetection : MonoBehaviour {
 
     private bool isCollided;
     private bool isCollideEnter;
-    private bool tag;
+    private bool touchesCollider;
 	// Use this for initialization
 	void Start () {
 	
@@ -24,7 +24,7 @@ public class CollisionDetection : MonoBehaviour {
 
             if (contact.thisCollider.tag == "Collider")
             {
-                GameObject trafficManager = GameObject.FindGameObjectWithTag("GamePlay");
+                GameObject gamePlay = GameObject.FindGameObjectWithTag("GamePlay");
                 isCollideEnter = true;
                 break;
             }
@@ -45,19 +45,19 @@ public class CollisionDetection : MonoBehaviour {
 
             if (contact.thisCollider.tag == "Collider")
             {
-                tag = true;
+                touchesCollider = true;
                 break;
             }
-            tag = false;
+            touchesCollider = false;
         }
 
-        if (tag && !isCollided)
+        if (touchesCollider && !isCollided)
         {
 
-            GameObject trafficManager = GameObject.FindGameObjectWithTag("GamePlay");
+            GameObject gamePlay = GameObject.FindGameObjectWithTag("GamePlay");
             isCollided = true;
         }
-        else if (!tag)
+        else if (!touchesCollider)
             isCollided = false;
 
     }

@@ -18,7 +18,7 @@ public class CrossPromoIcon : MonoBehaviour {
 		if(SelteMex.MelrovikAds.CrossPromoPackages!=null)
 		{
 				
-			SplitUrl(SelteMex.MelrovikAds.CrossPromoPackages);
+			PickRandomPackage(SelteMex.MelrovikAds.CrossPromoPackages);
 			url+=packageName+".png";
 			
 			print("FINAL URL "+url);
@@ -59,11 +59,11 @@ public class CrossPromoIcon : MonoBehaviour {
 			return false;
 		}
 	}
-	void SplitUrl(string fullUrl)
+	void PickRandomPackage(string packageList)
 	{
 		string[] splitString;
 		
-		splitString = fullUrl.Split('*');
+		splitString = packageList.Split('*');
 		
 		packageName=splitString[Random.Range(0,splitString.Length)];
 		print(packageName);

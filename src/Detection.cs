@@ -112,8 +112,8 @@ public class Detection : MonoBehaviour {
             {
                 MonoBehaviour.print("in game GUI 222");
                 startDetection = false;
-                GameObject trafficManager = GameObject.FindGameObjectWithTag("GamePlay");
-                trafficManager.SendMessage("SetGameOverWithCrash",1);
+                GameObject gamePlay = GameObject.FindGameObjectWithTag("GamePlay");
+                gamePlay.SendMessage("SetGameOverWithCrash",1);
 
 
             }

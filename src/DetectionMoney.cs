@@ -9,8 +9,8 @@ public class DetectionMoney : MonoBehaviour {
 		if(collision.collider.tag!="Terrain"){
 			foreach (ContactPoint contact in collision.contacts) {
 				if(contact.thisCollider.tag=="Collider" || contact.otherCollider.tag == "Collider"){
-					GameObject trafficManager=GameObject.FindGameObjectWithTag("GamePlay");
-					GamePlayScript script=trafficManager.GetComponent<GamePlayScript>();
+					GameObject gamePlay=GameObject.FindGameObjectWithTag("GamePlay");
+					GamePlayScript script=gamePlay.GetComponent<GamePlayScript>();
 					script.CalculateMoney();
 					break;
 				}

@@ -50,7 +50,7 @@ public class GameOverDialog
     //event on submit_score button click
     public event OnClickEvent submit_score;
     int crash;
-    bool Check=false;
+    bool isLevelComplete=false;
     //default constructor
     public GameOverDialog()
     {
@@ -97,7 +97,7 @@ public class GameOverDialog
         else if(crash==1)
         {
 			dialog = Resources.Load("Game Over/gamecomplete dialog", typeof(Texture2D)) as Texture2D;
-            Check = true;
+            isLevelComplete = true;
 		}
         else if(crash==2)
         {
@@ -214,7 +214,7 @@ public class GameOverDialog
                     x = Utils.getX(485);
                 }
             }
-            if(Check)
+            if(isLevelComplete)
             {
                    GUI.skin = Button_Restart_onpause;
                    if (GUI.Button(new Rect(x+ Utils.getX(-0.1f), Utils.getY(150), Utils.getX(Button_Restart_onpause.button.active.background.width), Utils.getY(Button_Restart_onpause.button.active.background.height)), ""))
@@ -223,7 +223,7 @@ public class GameOverDialog
                     }
                  
             }
-            if (!Check)
+            if (!isLevelComplete)
             {
                 GUI.skin = button_restart;
                 if (GUI.Button(new Rect(x -Utils.getX (17), Utils.getY(320),Utils.getX (button_restart.button.active.background.width), Utils.getY(button_restart.button.active.background.height)), ""))

@@ -161,8 +161,8 @@ public class GamePlayScript : MonoBehaviour {
         sound_crash = (AudioClip)Resources.Load("Sounds/crash", typeof(AudioClip));
         sound_coinMixer = (AudioClip)Resources.Load("Sounds/coins_mixdown5", typeof(AudioClip));
 
-        GameObject[] car1_ = GameObject.FindGameObjectsWithTag("Boats");
-        foreach (GameObject Element in car1_)
+        GameObject[] boats = GameObject.FindGameObjectsWithTag("Boats");
+        foreach (GameObject Element in boats)
         {
             if (Element.name == car)
             {
@@ -270,8 +270,8 @@ public class GamePlayScript : MonoBehaviour {
         {
         }
 
-        GameObject[] car1_ = GameObject.FindGameObjectsWithTag("Boats");
-        foreach (GameObject Element in car1_)
+        GameObject[] boats = GameObject.FindGameObjectsWithTag("Boats");
+        foreach (GameObject Element in boats)
         {
             if (Element.name == car)
             {
@@ -377,8 +377,8 @@ public class GamePlayScript : MonoBehaviour {
         {
         }
         GameObject.Find("trailer0").SetActive(false);
-        GameObject[] car1_ = GameObject.FindGameObjectsWithTag("Boats");
-        foreach (GameObject Element in car1_)
+        GameObject[] boats = GameObject.FindGameObjectsWithTag("Boats");
+        foreach (GameObject Element in boats)
         {
             if (Element.name == car)
             {
@@ -566,8 +566,8 @@ public class GamePlayScript : MonoBehaviour {
 
         
 
-        GameObject[] car1_ = GameObject.FindGameObjectsWithTag("Boats");
-        foreach (GameObject Element in car1_)
+        GameObject[] boats = GameObject.FindGameObjectsWithTag("Boats");
+        foreach (GameObject Element in boats)
         {
             if (Element.name == car)
             {

@@ -37,7 +37,7 @@ public class MainMenuSceneScript : PELDERIXNetworkHandlerDelegate
     public GameObject MusicButton;
 	public Sprite OffImage;
 	public Sprite OnImage;
-	private bool SoundPlay;
+	private bool musicMuted;
     private int HeyZap;
 	
 	
@@ -172,16 +172,16 @@ public class MainMenuSceneScript : PELDERIXNetworkHandlerDelegate
 							}
 
 						    if (hit.collider.gameObject==MusicButton) {
-						        if (!SoundPlay) {
+						        if (!musicMuted) {
 						                    MusicButton.GetComponent<SpriteRenderer>().sprite=OnImage;
 						                    GetComponent<AudioSource> ().volume = 0;
-						                    SoundPlay = true;					
+						                    musicMuted = true;					
 						        }
 						        else
 						            {
 						                   MusicButton.GetComponent<SpriteRenderer>().sprite=OffImage;
 						                    GetComponent<AudioSource> ().volume = 1;
-						                    SoundPlay = false;	
+						                    musicMuted = false;	
 						            }
 						    }
 				}

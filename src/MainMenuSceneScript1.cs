@@ -160,7 +160,7 @@ private RateUsDialog rateusDialog = null;
 
 
 	
-	private  bool SoundPlay;
+	private  bool musicMuted;
 	RaycastHit hit;
 	 public Sprite OffImage;
 public Sprite OnImage;
@@ -199,18 +199,18 @@ public Sprite OnImage;
 
 			if(hit.collider.gameObject== MusicButton)
 			{
-				// SoundPlay true means muted: the first tap shows OnImage and sets volume 0, and
+				// The first tap shows OnImage and sets volume 0, and
 				// the next tap restores volume 1 with OffImage. The first AudioSource on this
 				// object is the one changed.
-				if(!SoundPlay)
+				if(!musicMuted)
 				{
 					MusicButton.GetComponent<SpriteRenderer>().sprite=OnImage;
 					transform.GetComponent<AudioSource>().volume=0;
-					SoundPlay=true;
+					musicMuted=true;
 				}else{
 					MusicButton.GetComponent<SpriteRenderer>().sprite= OffImage;
 					transform.GetComponent<AudioSource>().volume=1;
-					SoundPlay=false;
+					musicMuted=false;
 				}
 			}
 		}

@@ -22,15 +22,15 @@ public class PlayerHealthScript : MonoBehaviour {
 	{
 
 		audio.Play();
-		Vector2 Ok;
-		Ok= healthBar.localScale;
-		Ok.x+=scaleReduceVal;
-		healthBar.localScale=Ok;
+		Vector2 barScale;
+		barScale= healthBar.localScale;
+		barScale.x+=scaleReduceVal;
+		healthBar.localScale=barScale;
 		
 		if(healthBar.localScale.x >=1)
 		{	
-			Ok.x=1;
-			healthBar.localScale=Ok;
+			barScale.x=1;
+			healthBar.localScale=barScale;
 			
 			GameObject playerObj=GameObject.Find("Bus");
 			playerObj.GetComponent<Rigidbody>().isKinematic = true;

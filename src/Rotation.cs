@@ -51,7 +51,7 @@ public class Rotation : MonoBehaviour {
 	int Platform;	
 	RaycastHit hit;
 	RaycastHit hit2;	
-	private int steeringTouchPoint;
+	private int steeringFingerId;
 	void Update () {
 		
 		if (!isPaused)
@@ -110,7 +110,7 @@ public class Rotation : MonoBehaviour {
 						
 
 						OnDown(touch.position);
-						steeringTouchPoint = touch.fingerId;
+						steeringFingerId = touch.fingerId;
 					}
 					
 					if (touch.phase == TouchPhase.Moved && isInBounds(touch.position) && flag == false)
@@ -122,7 +122,7 @@ public class Rotation : MonoBehaviour {
 					}
 					else if (touch.phase == TouchPhase.Ended)
 					{
-						if (touch.fingerId == steeringTouchPoint)	
+						if (touch.fingerId == steeringFingerId)	
 						{					
 							OnUp();
 						}
@@ -130,7 +130,7 @@ public class Rotation : MonoBehaviour {
 					else if (touch.phase == TouchPhase.Canceled)
 					{
 
-						if (touch.fingerId == steeringTouchPoint)	
+						if (touch.fingerId == steeringFingerId)	
 							OnUp();		 		
 					}
 					

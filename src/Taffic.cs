@@ -25,9 +25,9 @@ public class Taffic : MonoBehaviour
         Destroy(transform.gameObject); 
         
     }
-    public bool notcondition(bool variab)
+    public bool notcondition(bool keepSpawning)
     {
-        return notinitialze = variab;
+        return notinitialze = keepSpawning;
     }
 
     // Update is called once per frame

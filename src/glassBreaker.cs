@@ -17,15 +17,15 @@ public AudioClip[] breakSounds;
 {
 GetComponent<MeshRenderer>().enabled=false;
 	GetComponent<BoxCollider>().enabled=false;
-	GameObject bufd=Instantiate(brokenGlass,transform.position,transform.rotation) as GameObject;
-	bufd.transform.localScale=transform.localScale;
+	GameObject shards=Instantiate(brokenGlass,transform.position,transform.rotation) as GameObject;
+	shards.transform.localScale=transform.localScale;
 	AudioSource aud=gameObject.AddComponent<AudioSource>();
 	aud.clip=breakSounds[Random.Range(0,breakSounds.Length)];
 	aud.Play();
 	// Invoke finds the method by this name, so it must match the parameterless Destroy below; the
 	// shards, parented to this object, are removed along with it.
 	Invoke("Destroy",10);
-	bufd.transform.parent=transform;
+	shards.transform.parent=transform;
 }
 void Destroy()
 {
