@@ -10,8 +10,8 @@ using UnityEngine;
 public class AlternateAdCall
 {
     /// <summary>
-    /// Label of the most recently requested slot, empty until the first matching call; it differs
-    /// from the slot name passed to the ad call.
+    /// Label of the most recently requested slot, empty until the first matching call; for some
+    /// slots it differs from the slot name passed to the ad call.
     /// </summary>
     public static string PLaceToShow = string.Empty;
 

@@ -38,7 +38,7 @@ public class GameOverDialog
     //event on Button_mainmenu button click
     public event OnClickEvent Button_MainMenu_OnClick;
     
-    //event on Button_play button click
+    //event on Button_Next button click
     public event OnClickEvent Button_Next_OnClick;
 
     //audio while drawing star

@@ -1549,8 +1549,7 @@ public class GamePlayScript : MonoBehaviour {
 			showHintDialog = false;
 			showUnlockDialog = 0;
 			
-			float tx = 0.2f;
-			iTween.MoveTo(label, iTween.Hash("x", Utils.getX(tx), "easetype", "easeInOutBack", "loopType", "none", "oncomplete", "f1", "oncompletetarget", this.transform.gameObject));
+			iTween.MoveTo(label, iTween.Hash("x", Utils.getX(0.2f), "easetype", "easeInOutBack", "loopType", "none", "oncomplete", "f1", "oncompletetarget", this.transform.gameObject));
 		}
 	}
 	

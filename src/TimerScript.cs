@@ -42,8 +42,6 @@ public class TimerScript : MonoBehaviour {
 	string ToMiutesSeconds(int time) {
         int minutes = time/ 60;
         int seconds = time % 60;
-        //Declaring a string to store the returned value
-        string timerString = ""+minutes+":"+seconds.ToString("00");
-        return timerString;
+        return ""+minutes+":"+seconds.ToString("00");
     }
 }

@@ -1,8 +1,8 @@
 /*
  * Completes the grass levels once every patch is cleared. Touching a level's flower object
  * destroys it, then any patch left with no children is destroyed, and Update watches the farm root
- * until it has no children. Only Level1, Level5 and Level7 are handled, and each uses its own farm
- * root and flower name.
+ * until it has no children. Only Level1, Level5 and Level7 are handled: Level1 and Level7 use the
+ * farm root "farm 1 grass" and the flower "floral04", Level5 "farm 4 grass" and "floral06".
  */
 using UnityEngine;
 using System.Collections;

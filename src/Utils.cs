@@ -65,8 +65,7 @@ public class Utils
 
 	public static void makeMultiresObject(Transform obj)
 	{
-		float tempx = obj.localScale.x;
-		float newScaleX = (tempx * 640f / 960f) * Screen.width / Screen.height;
+		float newScaleX = (obj.localScale.x * 640f / 960f) * Screen.width / Screen.height;
 
 		obj.localScale = new Vector3(newScaleX, obj.localScale.y, obj.localScale.z);
 
@@ -77,15 +76,13 @@ public class Utils
 
 	public static float getMultiObjectX(Transform obj)
 	{
-		float tempx = obj.localScale.x;
-		float newScaleX = (tempx * 640f / 960f) * Screen.width / Screen.height;
+		float newScaleX = (obj.localScale.x * 640f / 960f) * Screen.width / Screen.height;
 		return newScaleX;
 	}
 
 	public static float getMultiObjectY(Transform obj)
 	{
-		float tempy = obj.localScale.y;
-		float newScaleY = (tempy * 960f / 640f) * Screen.height / Screen.width;
+		float newScaleY = (obj.localScale.y * 960f / 640f) * Screen.height / Screen.width;
 		return newScaleY;
 	}
 
