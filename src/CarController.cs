@@ -497,7 +497,7 @@ public class CarController : MonoBehaviour
 								brake = 0.0f;
 								apply_brakes = false;
 								apply_gas = false;
-								trailer.Race = false;
+								trailer.isBraking = false;
 							}
 
 						}
@@ -540,7 +540,7 @@ public class CarController : MonoBehaviour
 			if (apply_gas) {
 
 				gas.transform.localRotation = Quaternion.Euler (65,180,0);
-				trailer.Race = false;
+				trailer.isBraking = false;
 				if (isForwardGear) {
 					power = 0.6f;
 				} else {
@@ -549,7 +549,7 @@ public class CarController : MonoBehaviour
 
 			}
 			else if (apply_brakes) {
-				trailer.Race = true;
+				trailer.isBraking = true;
 				breakpad.transform.localRotation = Quaternion.Euler (65, 180, 0);
 				GetComponent<Rigidbody>().centerOfMass = Center_of_Mass_Break;
 				brake = GetComponent<Rigidbody>().mass * 0.1f;

@@ -1,6 +1,6 @@
 /*
  * Spins the trailer's four tyre meshes from their wheel colliders, and brakes or releases all four
- * wheels from the static Race flag, which every trailer instance shares.
+ * wheels from the static isBraking flag, which every trailer instance shares.
  */
 using UnityEngine;
 
@@ -9,7 +9,7 @@ public class trailer : MonoBehaviour
 
     public GameObject[] tyres;
     public WheelCollider[] wheels;
-	public static bool Race=false;
+	public static bool isBraking=false;
 	public static bool Brake;
     float power;
     float brake;
@@ -37,14 +37,14 @@ public class trailer : MonoBehaviour
           Time.deltaTime, 0f, 0f);
         tyres[3].transform.Rotate(wheels[3].rpm * 6 *
           Time.deltaTime, 0f, 0f);
-        if (Race == false)
+        if (isBraking == false)
         {
             wheels[0].brakeTorque = 0;
             wheels[1].brakeTorque = 0;
             wheels[2].brakeTorque = 0;
             wheels[3].brakeTorque = 0;
         }
-        if (Race == true)
+        if (isBraking == true)
         {
             // Brake torque scales with mass, so a 1500 kg trailer gets 60 on each wheel.
             wheels[0].brakeTorque = rigidbody.mass * 0.04f;

@@ -259,18 +259,18 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void TrailerSpinsItsTyresAndBrakesAllWheelsWhileRaceIsSet()
+		public void TrailerSpinsItsTyresAndBrakesAllWheelsWhileBrakingIsSet()
 		{
 			trailer t = Make("Trailer", typeof(Rigidbody)).AddComponent<trailer>();
 			t.rigidbody.mass = 1500;
 			t.wheels = Enumerable.Range(0, 4).Select(i => Make("Wheel" + i, typeof(WheelCollider)).GetComponent<WheelCollider>()).ToArray();
 			t.tyres = Enumerable.Range(0, 4).Select(i => Make("Tyre" + i)).ToArray();
 			t.wheels[3].rpm = 10;
-			trailer.Race = true;
+			trailer.isBraking = true;
 			Host.Step(30);
 			Assert.All(t.wheels, w => Assert.Equal(60f, w.brakeTorque, 3));
 			Assert.Equal(new[] { 0f, 0f, 0f, 30f }, t.tyres.Select(y => (float)Math.Round(y.transform.eulerAngles.x, 1)));
-			trailer.Race = false;
+			trailer.isBraking = false;
 			Host.Step();
 			Assert.All(t.wheels, w => Assert.Equal(0f, w.brakeTorque));
 		}
